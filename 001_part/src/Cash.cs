@@ -8,7 +8,7 @@ public class Cash : MonoBehaviour
 	
 	void  Start()
 	{
-
+		Refresh();
 	}
 	
 	/// <summary>

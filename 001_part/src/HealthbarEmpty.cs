@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class HealthbarEmpty : MonoBehaviour 
+public partial class HealthbarEmpty : MonoBehaviour 
 {
 	public Texture2D HealthBarEmpty;
 	Vector3 offset = Vector3.up;

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class HealthbarFull : MonoBehaviour 
+public partial class HealthbarFull : MonoBehaviour 
 {
 	public Texture2D HealthBarFull;
 	Vector3 offset = Vector3.up;
