@@ -1,0 +1,232 @@
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+// J1 to J4: the flight models.
+public class FlightTests : SceneTest
+{
+	static FlyScript Jet(Vector3 velocity)
+	{
+		GameObject go = Inactive("Jet");
+		go.AddComponent<SphereCollider>();
+		Rigidbody body = go.AddComponent<Rigidbody>();
+		body.mass = 1000f;
+		body.useGravity = false;
+		body.velocity = velocity;
+		FlyScript fly = go.AddComponent<FlyScript>();
+		go.transform.position = new Vector3(0, 1000, 0);
+		go.SetActive(true);
+		return fly;
+	}
+
+	[Fact]
+	public void HoldingWRaisesTheSpeedThatJetGuiDraws()
+	{
+		FlyScript fly = Jet(Vector3.zero);
+		GameObject hud = Inactive("HUD");
+		hud.AddComponent<JetGUI>()._FlyScript = fly;
+		hud.SetActive(true);
+
+		Host.Press("w");
+		Host.Run(2f);
+		float speed = fly.SpeedOnGUI;
+		Assert.True(fly.GetComponent<Rigidbody>().velocity.z > 10f);
+		Host.Run(2f);
+		Assert.True(fly.SpeedOnGUI > speed);
+		string[] boxes = Host.GuiRecords.Where(r => r.kind == "Box").Select(r => r.text).ToArray();
+		Assert.Equal(new[] { "Km/h " + fly.SpeedOnGUI.ToString("#."), "Alt. " + fly.positiony.ToString("#.") }, boxes);
+		NoErrors();
+	}
+
+	// Local angular velocity after half a second at speed with the key held.
+	static Vector3 TurnWith(string key)
+	{
+		Host.Reset();
+		FlyScript fly = Jet(new Vector3(0, 0, 100));
+		if (key != null) Host.Press(key);
+		Host.Run(0.5f);
+		return Quaternion.Inverse(fly.transform.rotation) * fly.GetComponent<Rigidbody>().angularVelocity;
+	}
+
+	[Fact]
+	public void ArrowsRollAndPitchTheBody()
+	{
+		Vector3 none = TurnWith(null), right = TurnWith("right"), left = TurnWith("left");
+		Vector3 up = TurnWith("up"), down = TurnWith("down");
+		Assert.True(right.z < none.z - 0.01f);
+		Assert.True(left.z > none.z + 0.01f);
+		Assert.True(up.x > none.x + 0.01f);
+		Assert.True(down.x < none.x - 0.01f);
+	}
+
+	[Fact]
+	public void CommaTogglesMouseSteeringThroughCrossPlatformInput()
+	{
+		FlyScript fly = Jet(new Vector3(0, 0, 100));
+		Host.Press(",");
+		Host.Step(0.02f);
+		Host.Release(",");
+		Assert.True(fly.mouseSteer);
+		Assert.False(Cursor.visible);
+		Host.Press("w");
+		Host.Step(0.02f);
+		Assert.Equal(2f, fly.Afterburner);
+		Host.Release("w");
+		Host.Step(0.02f);
+		Assert.Equal(fly.Afterburner_nor, fly.Afterburner);
+	}
+
+	[Fact]
+	public void PowerDropsToPowerOffAbove5200()
+	{
+		FlyScript fly = Jet(Vector3.zero);
+		Host.Step(0.02f);
+		Assert.Equal(fly.power_On, fly.power);
+		fly.transform.position = new Vector3(0, 5300, 0);
+		Host.Step(0.02f);
+		Assert.Equal(fly.power_Off, fly.power);
+	}
+
+	[Fact]
+	public void MirageDrawsItsSpeedAndAltitudeAndClampsMouseRollAndPitch()
+	{
+		GameObject go = Inactive("Mirage");
+		go.AddComponent<SphereCollider>();
+		Rigidbody body = go.AddComponent<Rigidbody>();
+		body.mass = 1000f;
+		body.useGravity = false;
+		JFly_MIRAGE2000RdkV3 mirage = go.AddComponent<JFly_MIRAGE2000RdkV3>();
+		go.transform.position = new Vector3(0, 500, 0);
+		go.SetActive(true);
+		Host.Press("w");
+		Host.Run(2f);
+		Assert.True(body.velocity.z > 10f);
+		float shown = (float)typeof(JFly_MIRAGE2000RdkV3).GetField("SpeedOnGUI", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(mirage);
+		Assert.True(shown > 10f);
+		Assert.Contains(Host.GuiRecords, r => r.text == "Km/h " + shown.ToString("#."));
+		float altitude = (float)typeof(JFly_MIRAGE2000RdkV3).GetField("positiony", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(mirage);
+		Assert.Contains(Host.GuiRecords, r => r.text == "Alt. " + altitude.ToString("#."));
+
+		Host.Press(",");
+		for (int i = 0; i < 30; i++)
+		{
+			Host.SetMouse(Vector3.zero, 1f, -1f);
+			Host.Step(0.02f);
+		}
+		FieldInfo roll = typeof(JFly_MIRAGE2000RdkV3).GetField("roll", BindingFlags.NonPublic | BindingFlags.Instance);
+		FieldInfo pitch = typeof(JFly_MIRAGE2000RdkV3).GetField("pitch", BindingFlags.NonPublic | BindingFlags.Instance);
+		Assert.Equal(1f, (float)roll.GetValue(mirage));
+		Assert.Equal(1f, (float)pitch.GetValue(mirage), 3);
+	}
+
+	static AI_JFly_F16Std F16(bool withFrontWheel)
+	{
+		GameObject ground = new GameObject("Ground");
+		BoxCollider box = ground.AddComponent<BoxCollider>();
+		box.size = new Vector3(1000, 1, 1000);
+		ground.transform.position = new Vector3(0, -0.5f, 0);
+		Physics.gravity = Vector3.zero;
+
+		GameObject go = Inactive("F16");
+		go.transform.position = new Vector3(0, 1.2f, 0);
+		go.AddComponent<Rigidbody>().mass = 1000f;
+		go.AddComponent<AudioSource>();
+		go.AddComponent<NetworkView>();
+		AI_JFly_F16Std f16 = go.AddComponent<AI_JFly_F16Std>();
+		f16.power = 50000f;
+		if (withFrontWheel) f16.frontWheel = Child(go, "Front").transform;
+		f16.leftWheel = Child(go, "Left").transform;
+		f16.rightWheel = Child(go, "Right").transform;
+		if (withFrontWheel) f16.frontWheel.localPosition = new Vector3(0, -0.8f, 3);
+		f16.leftWheel.localPosition = new Vector3(-1.5f, -0.8f, 0);
+		f16.rightWheel.localPosition = new Vector3(1.5f, -0.8f, 0);
+		go.SetActive(true);
+		return f16;
+	}
+
+	[Fact]
+	public void F16RollsOnItsWheelsOverTheGround()
+	{
+		AI_JFly_F16Std f16 = F16(true);
+		Host.Run(1f);
+		Assert.Equal("Enemy", f16.tag);
+		WheelCollider[] wheels = f16.GetComponentsInChildren<WheelCollider>();
+		Assert.Equal(3, wheels.Length);
+		Rigidbody body = f16.GetComponent<Rigidbody>();
+		Assert.True(body.velocity.z > 1f);
+		Assert.All(wheels, w => Assert.True(w.rpm > 0f));
+		// Each wheel's bottom sits on the ground at y 0.
+		Assert.Equal(0.3f, f16.leftWheel.position.y, 1);
+		Assert.Equal(0.25f, f16.frontWheel.position.y, 1);
+
+		Host.Press("b");
+		Host.Step(0.02f);
+		Assert.Equal(500f, wheels.First(w => w.transform.position.x < -1f).brakeTorque);
+		Host.Release("b");
+		Host.Press("e");
+		float heading = f16.transform.eulerAngles.y;
+		Host.Run(0.5f);
+		Assert.InRange(Mathf.DeltaAngle(heading, f16.transform.eulerAngles.y), -60f, -40f);
+		Host.Release("e");
+		Host.Press("pause");
+		Host.Step(0.02f);
+		Assert.True(body.isKinematic);
+		NoErrors();
+	}
+
+	[Fact]
+	public void F16WithoutAWheelSaysSo()
+	{
+		F16(false);
+		Host.Step(0.02f);
+		Assert.Contains(Host.Logs, l => l.type == LogType.Exception && l.message.Contains("wheel not connected to script!"));
+	}
+
+	static FlightArcadeControl Arcade()
+	{
+		GameObject go = Inactive("Arcade");
+		go.AddComponent<Rigidbody>().useGravity = false;
+		FlightArcadeControl arcade = go.AddComponent<FlightArcadeControl>();
+		arcade.ElevTransform = Child(go, "Elev").transform;
+		arcade.AilTransformLeft = Child(go, "AilL").transform;
+		arcade.AilTransformRight = Child(go, "AilR").transform;
+		arcade.TimTransform = Child(go, "Tim").transform;
+		arcade.KeyboarControl = true;
+		return arcade;
+	}
+
+	[Fact]
+	public void ArcadeBankTurnsTheHeadingWithinLimitRoll()
+	{
+		FlightArcadeControl arcade = Arcade();
+		arcade.sensAler = 10f;
+		arcade.LimitRoll = 20f;
+		arcade.gameObject.SetActive(true);
+		Host.Press("right");
+		Host.Run(3f);
+		float bank = Mathf.DeltaAngle(0, arcade.transform.eulerAngles.z);
+		Assert.InRange(bank, -21f, -19f);
+		Assert.True(Mathf.DeltaAngle(0, arcade.transform.eulerAngles.y) > 10f);
+		Assert.InRange(Mathf.DeltaAngle(arcade.GetBlobShadowY(), arcade.transform.eulerAngles.y), 0f, 1f);
+		Assert.Equal(arcade.transform.forward * 100f, arcade.GetComponent<Rigidbody>().velocity);
+		Assert.NotEqual(0f, arcade.AilTransformRight.localEulerAngles.z);
+
+		arcade.Stoplane = true;
+		Quaternion held = arcade.transform.rotation;
+		Host.Run(0.5f);
+		Assert.True(held == arcade.transform.rotation);
+	}
+
+	[Fact]
+	public void ArcadeTurnsTheKeyboardOffOnAndroid()
+	{
+		Host.SetPlatform(RuntimePlatform.Android);
+		FlightArcadeControl arcade = Arcade();
+		arcade.gameObject.SetActive(true);
+		Host.Press("right");
+		Host.Run(1f);
+		Assert.False(arcade.KeyboarControl);
+		Assert.Equal(0f, Mathf.DeltaAngle(0, arcade.transform.eulerAngles.z), 3);
+	}
+}
