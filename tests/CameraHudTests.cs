@@ -32,3 +32,98 @@ public class CameraHudTests : SceneTest
 		}
 	}
 }
+
+public class HudTests : SceneTest
+{
+	[Fact]
+	public void GhostVectorDrawsWhereTheNosePointsSmoothed()
+	{
+		MainCamera();
+		GameObject ghostObject = Inactive("Ghost");
+		GhostVector ghost = ghostObject.AddComponent<GhostVector>();
+		ghost.GhostVectorTexture = new Texture();
+		ghost.Size = new Vector2(0.1f, 0.1f);
+		ghostObject.SetActive(true);
+		Host.Step(0.02f);
+		Assert.Equal(0f, Host.GuiRecords.Single().rect.width);
+
+		GameObject player = new GameObject("Player");
+		player.tag = "Player";
+		Host.Step(0.02f);
+		Host.Step(0.02f);
+		Rect rect = Host.GuiRecords.Single().rect;
+		Assert.Equal(512f - 51.2f, rect.x, 1);
+		Assert.Equal(384f - 76.8f, rect.y, 1);
+
+		player.transform.rotation = Quaternion.Euler(0, 10, 0);
+		Host.Step(0.02f);
+		float moved = Host.GuiRecords.Single().rect.x - rect.x;
+		Host.Run(2f);
+		float target = Host.GuiRecords.Single().rect.x - rect.x;
+		Assert.True(moved > 0f && moved < target / 4f);
+		Assert.True(target > 50f);
+	}
+
+	[Fact]
+	public void HealthbarsAreDrawnAboveTheTargetAndNotBehindTheCamera()
+	{
+		MainCamera();
+		GameObject target = new GameObject("Target");
+		target.transform.position = new Vector3(0, -1, 10);
+		GameObject bars = Inactive("Bars");
+		HealthbarEmpty empty = bars.AddComponent<HealthbarEmpty>();
+		empty.target = target.transform;
+		empty.HealthBarEmpty = new Texture2D(1, 1);
+		HealthbarFull full = bars.AddComponent<HealthbarFull>();
+		full.target = target.transform;
+		full.HealthBarFull = new Texture2D(1, 1);
+		bars.SetActive(true);
+		Host.Step(0.02f);
+		Assert.Equal("100%", bars.GetComponent<GUIText>().text);
+		Assert.Equal(2, Host.GuiRecords.Count);
+		Assert.Equal(new Rect(492, 354, 50, 3), Host.GuiRecords[0].rect);
+		Assert.Equal(1, Host.GuiRecords[0].depth);
+		Assert.Equal(0, Host.GuiRecords[1].depth);
+
+		full.setHealthBar(250f);
+		Host.Step(0.02f);
+		Assert.Equal("250%", bars.GetComponent<GUIText>().text);
+		Assert.Equal(25f, Host.GuiRecords[1].rect.width);
+
+		target.transform.position = new Vector3(0, 0, -10);
+		Host.Step(0.02f);
+		Assert.Empty(Host.GuiRecords);
+	}
+
+	[Fact]
+	public void SkinApplierAppliesTheSkinEachGuiCall()
+	{
+		GUISkin skin = new GUISkin();
+		GameObject go = Inactive("Skin");
+		go.AddComponent<SkinApplier>().RDKSkin = skin;
+		go.SetActive(true);
+		Host.Step(0.02f);
+		Assert.Same(skin, GUI.skin);
+		GUI.skin = new GUISkin();
+		Host.Step(0.02f);
+		Assert.Same(skin, GUI.skin);
+	}
+
+	[Fact]
+	public void EnableDisableShowsTheFirstObjectAndTheJetGuiAndHidesThemAll()
+	{
+		GameObject[] objects = { Inactive("A"), Inactive("B"), Inactive("C") };
+		GameObject jetGui = Inactive("JetGui");
+		GameObject go = Inactive("Switch");
+		EnableDisable script = go.AddComponent<EnableDisable>();
+		script.Gobjects = objects;
+		script.JetGui = jetGui;
+		go.SetActive(true);
+		Assert.Equal(new[] { true, false, false }, objects.Select(o => o.activeSelf).ToArray());
+		Assert.True(jetGui.activeSelf);
+
+		objects[1].SetActive(true);
+		script.enabled = false;
+		Assert.All(objects, o => Assert.False(o.activeSelf));
+	}
+}
