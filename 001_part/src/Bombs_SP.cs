@@ -79,7 +79,10 @@ public class Bombs_SP : MonoBehaviour
         Collider[] hitColliders = Physics.OverlapSphere(location, radius);
         foreach (var hitCollider in hitColliders)
         {
-
+            // Damage falls off linearly with the distance from the blast, as a rocket's does.
+            float distance = (location - hitCollider.transform.position).magnitude;
+            float distancePercentage = 1 - (distance / radius);
+            hitCollider.SendMessage("ApplyDamage", damage * distancePercentage, SendMessageOptions.DontRequireReceiver);
         }
     }
 

@@ -15,13 +15,18 @@ public class CameraFollow : MonoBehaviour {
 		instance = this;
 	}
 	
-	public void SetTarget(Enemy value){
+	public void SetTarget(Transform value){
 		// A locked enemy keeps the camera; a new target is taken only when none is set or the
 		// current one is unlocked.
 		if(currentEnemy==null || !currentEnemy.isLocked){
-			currentEnemy = value;
-			target = currentEnemy.gameObject;
+			currentEnemy = value.GetComponent<Enemy>();
+			target = value.gameObject;
 		}
+	}
+	
+	public void ResetTarget(){
+		currentEnemy = null;
+		target = null;
 	}
 	
 	public void Update(){

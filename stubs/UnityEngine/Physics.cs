@@ -404,7 +404,7 @@ namespace UnityEngine
 				normal = (a.transform.position - b.transform.position).normalized;
 				return true;
 			}
-			bool swap = sa == null;
+			bool swap = sa == null || (sb != null && sa.attachedRigidbody == null);
 			SphereCollider s = swap ? sb : sa;
 			Collider other = swap ? a : b;
 			Vector3 end = s.WorldCenter, from = end;
