@@ -203,16 +203,20 @@ namespace UnityEngine
 			}
 		}
 
+		// The scripts are told first, while everything is still alive, then it all goes.
 		static void DestroyComponent(Component c)
 		{
-			Behaviour b = c as Behaviour;
-			if (b != null && b.m_Awoken && c.gameObject.inScene)
-			{
-				if (b.m_Enabled && c.gameObject.activeInHierarchy) b.Call("OnDisable");
-				b.Call("OnDestroy");
-			}
+			Tell(c);
 			c.m_Destroyed = true;
 			c.gameObject.m_Components.Remove(c);
+		}
+
+		static void Tell(Component c)
+		{
+			Behaviour b = c as Behaviour;
+			if (b == null || !b.m_Awoken || !c.gameObject.inScene) return;
+			if (b.m_Enabled && c.gameObject.activeInHierarchy) b.Call("OnDisable");
+			b.Call("OnDestroy");
 		}
 
 		static void DestroyTree(GameObject go)
@@ -221,10 +225,12 @@ namespace UnityEngine
 			List<GameObject> tree = go.transform.Hierarchy().Select(t => t.gameObject).ToList();
 			foreach (GameObject g in tree)
 			{
-				foreach (Component c in g.m_Components.ToList()) DestroyComponent(c);
+				foreach (Component c in g.m_Components.ToList()) Tell(c);
 			}
 			foreach (GameObject g in tree)
 			{
+				foreach (Component c in g.m_Components) c.m_Destroyed = true;
+				g.m_Components.Clear();
 				g.m_Destroyed = true;
 				s_Objects.Remove(g);
 			}
