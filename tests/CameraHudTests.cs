@@ -127,3 +127,92 @@ public class HudTests : SceneTest
 		Assert.All(objects, o => Assert.False(o.activeSelf));
 	}
 }
+
+public class DemoControlsTests : SceneTest
+{
+	static int s_Built;
+
+	static void Level()
+	{
+		s_Built++;
+		GameObject player = new GameObject("Player");
+		player.tag = "Player";
+		GameObject wayPoints = new GameObject("WayPoints");
+		wayPoints.tag = "WayPoints";
+		GameObject ship = Host.Prefab("Ship");
+		ship.AddComponent<Rigidbody>().useGravity = false;
+		ship.AddComponent<EnemyShip>();
+		GameObject mother = Inactive("MotherShip");
+		mother.AddComponent<SphereCollider>();
+		MotherShip carrier = mother.AddComponent<MotherShip>();
+		carrier.ShipPrefab = ship;
+		carrier.SpawnPosition = mother.transform;
+		carrier.ShipsToSpawn = 0;
+		mother.SetActive(true);
+		GameObject model = new GameObject("Model"), city = new GameObject("City");
+		JCamera[] cameras = new JCamera[3];
+		for (int i = 0; i < 3; i++)
+		{
+			GameObject go = new GameObject("Camera" + i);
+			cameras[i] = go.AddComponent<JCamera>();
+			cameras[i].myCamera = go.AddComponent<Camera>();
+		}
+		GameObject demoObject = Inactive("Demo");
+		DemoControls demo = demoObject.AddComponent<DemoControls>();
+		demo._MotherShip = mother;
+		demo._MotherShipModel = model;
+		demo._CityModel = city;
+		demo.Cameras = cameras;
+		demoObject.SetActive(true);
+	}
+
+	static void Tap(KeyCode key)
+	{
+		Host.Press(key);
+		Host.Step(0.02f);
+		Host.Release(key);
+		Host.Step(0.02f);
+	}
+
+	static GameObject Find(string name)
+	{
+		return (Object.FindObjectsOfType(typeof(GameObject)) as GameObject[]).FirstOrDefault(g => g.name == name);
+	}
+
+	[Fact]
+	public void DemoKeysChooseCamerasToggleModelsAddShipsAndReload()
+	{
+		s_Built = 0;
+		Host.RegisterLevel(0, Level);
+		Level();
+		Host.Step(0.02f);
+		MotherShip mother = Object.FindObjectOfType(typeof(MotherShip)) as MotherShip;
+
+		Tap(KeyCode.Alpha3);
+		JCamera[] cameras = Object.FindObjectOfType(typeof(DemoControls)) is DemoControls d ? d.Cameras : null;
+		Assert.Equal(new[] { false, false, true }, cameras.Select(c => c.isActive).ToArray());
+		Tap(KeyCode.Alpha1);
+		Assert.Equal(new[] { true, false, false }, cameras.Select(c => c.isActive).ToArray());
+
+		GameObject model = Find("Model");
+		Tap(KeyCode.M);
+		Assert.False(model.activeSelf);
+		Tap(KeyCode.M);
+		Assert.True(model.activeSelf);
+		Tap(KeyCode.X);
+		Assert.Null(Find("City"));
+
+		Tap(KeyCode.L);
+		Tap(KeyCode.L);
+		Assert.Equal(2, mother.Ships.Count);
+		Assert.Equal(2, (Object.FindObjectsOfType(typeof(EnemyShip)) as EnemyShip[]).Length);
+
+		Tap(KeyCode.N);
+		Assert.Equal(2, s_Built);
+		Assert.True(mother == null);
+		Assert.Empty(Object.FindObjectsOfType(typeof(EnemyShip)));
+		Assert.Single(Object.FindObjectsOfType(typeof(MotherShip)));
+		Assert.NotNull(Find("City"));
+		NoErrors();
+	}
+}

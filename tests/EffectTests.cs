@@ -174,3 +174,21 @@ public class EffectComponentTests : SceneTest
 		Assert.Equal(Color.yellow, sphere.color);
 	}
 }
+
+public class DecalTests : SceneTest
+{
+	[Fact]
+	public void DecalsAttachTheirOwnRenderersOnAChildWhenTheyStart()
+	{
+		DS_Decals decals = new GameObject("Decals").AddComponent<DS_Decals>();
+		DS_SkinnedDecals skinned = new GameObject("Skinned").AddComponent<DS_SkinnedDecals>();
+		Host.Step(0.02f);
+		Assert.IsType<DS_DecalsMeshRenderer>(decals.MeshRendererComponent);
+		Assert.Same(decals.transform, decals.MeshRendererComponent.transform.parent);
+		Assert.IsType<DS_SkinnedDecalsMeshRenderer>(skinned.MeshRendererComponent);
+		Assert.Same(skinned.transform, skinned.MeshRendererComponent.transform.parent);
+		Host.Step(0.02f);
+		Assert.Equal(1, decals.transform.childCount);
+		Assert.True(new GameObject("Projector").AddComponent<DS_DecalProjector>() is Edelweiss.DecalSystem.DecalProjectorComponent);
+	}
+}

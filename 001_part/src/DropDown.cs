@@ -27,7 +27,7 @@ public class DropDown : MonoBehaviour
 			val = true == val ? false : true;
 		}
 		
-		if(Pause_Button && m_GameManager.isPlaying == false)
+		else if(Pause_Button && m_GameManager.isPlaying == false)
 		{
 			if(val == true)
 				Pause_Button.SendMessage("Continue");
