@@ -39,7 +39,7 @@ public abstract class SceneTest
 
 	protected static void NoErrors()
 	{
-		Assert.Empty(Host.Logs.Where(l => l.type == LogType.Error || l.type == LogType.Exception));
+		Assert.DoesNotContain(Host.Logs, l => l.type == LogType.Error || l.type == LogType.Exception);
 	}
 
 	protected static float AngleFromIdentity(Transform t)

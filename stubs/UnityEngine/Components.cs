@@ -50,9 +50,8 @@ namespace UnityEngine
 
 	public class LineRenderer : Renderer
 	{
-		Vector3[] m_Positions = new Vector3[2];
+		readonly Vector3[] m_Positions = new Vector3[2];
 
-		public int positionCount { get { return m_Positions.Length; } set { Array.Resize(ref m_Positions, value); } }
 		public void SetPosition(int index, Vector3 position) { m_Positions[index] = position; }
 		public Vector3 GetPosition(int index) { return m_Positions[index]; }
 	}
@@ -66,7 +65,6 @@ namespace UnityEngine
 	{
 		public AudioClip clip;
 		public float pitch = 1f;
-		public float volume = 1f;
 		public bool isPlaying { get; private set; }
 
 		/// <summary>Every clip it was asked to play, in order.</summary>
@@ -85,7 +83,6 @@ namespace UnityEngine
 	public class Light : Behaviour
 	{
 		public Color color = Color.white;
-		public float intensity = 1f;
 	}
 
 	public class NetworkView : Behaviour
@@ -117,7 +114,6 @@ namespace UnityEngine
 	{
 		public float fieldOfView = 60f;
 		public float nearClipPlane = 0.3f;
-		public float farClipPlane = 1000f;
 
 		/// <summary>The enabled camera tagged MainCamera.</summary>
 		public static Camera main

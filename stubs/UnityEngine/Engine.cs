@@ -21,7 +21,6 @@ namespace UnityEngine
 
 	public struct Touch
 	{
-		public int fingerId;
 		public Vector2 position;
 		public TouchPhase phase;
 	}
@@ -59,7 +58,6 @@ namespace UnityEngine
 
 		public static Vector3 mousePosition { get; internal set; }
 		public static Touch[] touches { get { return s_Touches; } }
-		public static int touchCount { get { return s_Touches.Length; } }
 
 		internal static string Name(KeyCode key)
 		{
@@ -252,7 +250,7 @@ namespace UnityEngine
 		public static void SetScreen(int width, int height) { Screen.width = width; Screen.height = height; }
 		public static void SetPlatform(RuntimePlatform platform) { Application.platform = platform; }
 
-		/// <summary>Registers the builder that makes a level's scene, and builds it now.</summary>
+		/// <summary>Registers the builder that makes a level's scene when it is loaded.</summary>
 		public static void RegisterLevel(int index, Action builder)
 		{
 			Application.s_Levels[index] = builder;

@@ -10,7 +10,7 @@ using System.Reflection;
 namespace UnityEngine
 {
 	public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
-	public enum PrimitiveType { Sphere, Capsule, Cylinder, Cube, Plane, Quad }
+	public enum PrimitiveType { Sphere, Cube }
 
 	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
 	public sealed class RequireComponent : Attribute
@@ -48,7 +48,6 @@ namespace UnityEngine
 
 		public static Object Instantiate(Object original) { return Scene.Clone(original, null, null); }
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Scene.Clone(original, position, rotation); }
-		public static T Instantiate<T>(T original) where T : Object { return (T)Scene.Clone(original, null, null); }
 
 		public static void Destroy(Object obj) { if (!IsNull(obj)) Scene.s_ToDestroy.Add(obj); }
 
@@ -160,8 +159,6 @@ namespace UnityEngine
 
 		public Component GetComponent(Type type) { return m_Components.FirstOrDefault(c => type.IsInstanceOfType(c) && !c.m_Destroyed); }
 		public T GetComponent<T>() { return (T)(object)GetComponent(typeof(T)); }
-		public Component[] GetComponents(Type type) { return m_Components.Where(c => type.IsInstanceOfType(c) && !c.m_Destroyed).ToArray(); }
-		public T[] GetComponents<T>() { return m_Components.OfType<T>().ToArray(); }
 		public T GetComponentInChildren<T>() { return GetComponentsInChildren<T>().FirstOrDefault(); }
 		public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
 
@@ -240,7 +237,6 @@ namespace UnityEngine
 		public T GetComponentInChildren<T>() { return m_GameObject.GetComponentInChildren<T>(); }
 		public T[] GetComponentsInChildren<T>() { return m_GameObject.GetComponentsInChildren<T>(); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive) { return m_GameObject.GetComponentsInChildren<T>(includeInactive); }
-		public T[] GetComponents<T>() { return m_GameObject.GetComponents<T>(); }
 
 		public void SendMessage(string methodName) { m_GameObject.SendMessage(methodName); }
 		public void SendMessage(string methodName, object value) { m_GameObject.SendMessage(methodName, value); }
@@ -327,7 +323,6 @@ namespace UnityEngine
 
 		public void CancelInvoke() { m_Timers.Clear(); }
 		public void CancelInvoke(string methodName) { m_Timers.RemoveAll(t => t.method == methodName); }
-		public bool IsInvoking(string methodName) { return m_Timers.Any(t => t.method == methodName); }
 
 		public Coroutine StartCoroutine(IEnumerator routine)
 		{

@@ -8,8 +8,6 @@ using System.Linq;
 
 namespace UnityEngine
 {
-	public enum ForceMode { Force, Impulse, VelocityChange, Acceleration }
-
 	public struct RaycastHit
 	{
 		public Vector3 point;
@@ -27,25 +25,19 @@ namespace UnityEngine
 				return body != null ? body.transform : collider.transform;
 			}
 		}
-		public Rigidbody rigidbody { get { return collider == null ? null : collider.attachedRigidbody; } }
 	}
 
 	public struct ContactPoint
 	{
 		public Vector3 point;
 		public Vector3 normal;
-		public Collider thisCollider;
-		public Collider otherCollider;
 	}
 
 	public class Collision
 	{
 		public Collider collider;
 		public ContactPoint[] contacts;
-		public Vector3 relativeVelocity;
 		public GameObject gameObject { get { return collider.gameObject; } }
-		public Transform transform { get { return collider.transform; } }
-		public Rigidbody rigidbody { get { return collider.attachedRigidbody; } }
 	}
 
 	public struct JointSpring
@@ -59,14 +51,12 @@ namespace UnityEngine
 	{
 		public Vector3 point;
 		public Vector3 normal;
-		public float force;
 		public Collider collider;
 	}
 
 	public class Rigidbody : Component
 	{
 		public float mass = 1f;
-		public float drag;
 		public float angularDrag = 0.05f;
 		public float maxAngularVelocity = 7f;
 		public Vector3 velocity;
@@ -98,20 +88,7 @@ namespace UnityEngine
 			set { m_InertiaTensor = value; }
 		}
 
-		public void AddForce(Vector3 force) { AddForce(force, ForceMode.Force); }
-
-		public void AddForce(Vector3 force, ForceMode mode)
-		{
-			switch (mode)
-			{
-				case ForceMode.Force: m_Force += force; break;
-				case ForceMode.Acceleration: m_Force += force * mass; break;
-				case ForceMode.Impulse: velocity += force / mass; break;
-				case ForceMode.VelocityChange: velocity += force; break;
-			}
-		}
-
-		public void AddRelativeForce(Vector3 force) { AddForce(transform.TransformDirection(force)); }
+		public void AddRelativeForce(Vector3 force) { m_Force += transform.TransformDirection(force); }
 
 		// A force off the centre of mass also turns the body.
 		public void AddForceAtPosition(Vector3 force, Vector3 position)
@@ -120,13 +97,10 @@ namespace UnityEngine
 			m_Torque += Vector3.Cross(position - worldCenterOfMass, force);
 		}
 
-		public void AddTorque(Vector3 torque) { m_Torque += torque; }
-
 		internal void Integrate(float dt)
 		{
 			if (isKinematic) { m_Force = m_Torque = Vector3.zero; return; }
 			velocity += (m_Force / mass + (useGravity ? Physics.gravity : Vector3.zero)) * dt;
-			velocity *= Mathf.Clamp01(1f - dt * drag);
 
 			Quaternion rot = transform.rotation;
 			Vector3 localTorque = Quaternion.Inverse(rot) * m_Torque;
@@ -436,8 +410,8 @@ namespace UnityEngine
 				Send(b, "OnTriggerEnter", a);
 				return;
 			}
-			Send(a, "OnCollisionEnter", new Collision { collider = b, contacts = new[] { new ContactPoint { point = point, normal = normal, thisCollider = a, otherCollider = b } } });
-			Send(b, "OnCollisionEnter", new Collision { collider = a, contacts = new[] { new ContactPoint { point = point, normal = -normal, thisCollider = b, otherCollider = a } } });
+			Send(a, "OnCollisionEnter", new Collision { collider = b, contacts = new[] { new ContactPoint { point = point, normal = normal } } });
+			Send(b, "OnCollisionEnter", new Collision { collider = a, contacts = new[] { new ContactPoint { point = point, normal = -normal } } });
 		}
 
 		static void Send(Collider to, string message, object argument)

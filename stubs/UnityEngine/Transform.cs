@@ -1,13 +1,12 @@
 // Stand-in for the Unity engine's Transform (UnityEngine): parent and children, world and local
 // position, rotation and scale, Rotate, Translate, LookAt and the direction helpers.
-using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
 	public enum Space { World, Self }
 
-	public class Transform : Component, IEnumerable
+	public class Transform : Component
 	{
 		Transform m_Parent;
 		internal readonly List<Transform> m_Children = new List<Transform>();
@@ -33,8 +32,6 @@ namespace UnityEngine
 
 		public Transform root { get { return m_Parent == null ? this : m_Parent.root; } }
 		public int childCount { get { return m_Children.Count; } }
-		public Transform GetChild(int index) { return m_Children[index]; }
-		public IEnumerator GetEnumerator() { return new List<Transform>(m_Children).GetEnumerator(); }
 
 		// This transform and every descendant, depth first, self first.
 		internal IEnumerable<Transform> Hierarchy()
@@ -73,7 +70,6 @@ namespace UnityEngine
 		public Vector3 up { get { return rotation * Vector3.up; } }
 
 		public Vector3 TransformDirection(Vector3 direction) { return rotation * direction; }
-		public Vector3 InverseTransformDirection(Vector3 direction) { return Quaternion.Inverse(rotation) * direction; }
 		public Vector3 TransformPoint(Vector3 point) { return position + rotation * Vector3.Scale(lossyScale, point); }
 
 		public Vector3 InverseTransformPoint(Vector3 point)
