@@ -182,7 +182,6 @@ namespace UnityEngine
 			RunStarts();
 			CallAll("Update");
 			foreach (MonoBehaviour b in Live.SelectMany(g => g.m_Components).OfType<MonoBehaviour>().ToList()) b.Tick();
-			CallAll("LateUpdate");
 			GUI.s_Records.Clear();
 			CallAll("OnGUI");
 			DestroyPending();
