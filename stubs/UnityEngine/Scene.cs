@@ -48,13 +48,7 @@ namespace UnityEngine
 		// An exception in a script is logged and the frame goes on, as in Unity.
 		internal static void Invoke(Object target, MethodInfo m, object[] args)
 		{
-			try
-			{
-				object result = m.Invoke(target, args);
-				IEnumerator routine = result as IEnumerator;
-				MonoBehaviour mb = target as MonoBehaviour;
-				if (routine != null && mb != null && m.Name == "Start") mb.StartCoroutine(routine);
-			}
+			try { m.Invoke(target, args); }
 			catch (TargetInvocationException e) { Debug.LogException(e.InnerException); }
 		}
 
