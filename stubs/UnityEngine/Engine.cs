@@ -260,7 +260,7 @@ namespace UnityEngine
 		public static void DrawGizmos()
 		{
 			Gizmos.s_Records.Clear();
-			foreach (MonoBehaviour b in Scene.Live.SelectMany(g => g.m_Components).OfType<MonoBehaviour>().Where(b => b.m_Enabled).ToList()) b.Call("OnDrawGizmos");
+			foreach (MonoBehaviour b in Scene.LiveComponents.OfType<MonoBehaviour>().Where(b => b.m_Enabled)) b.Call("OnDrawGizmos");
 		}
 	}
 }

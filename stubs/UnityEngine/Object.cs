@@ -113,11 +113,7 @@ namespace UnityEngine
 		{
 			foreach (Behaviour b in m_Components.OfType<Behaviour>().ToList())
 			{
-				if (nowActive)
-				{
-					b.AwakeOnce();
-					if (b.m_Enabled) b.Call("OnEnable");
-				}
+				if (nowActive) ActivateNew(b);
 				else
 				{
 					if (b.m_Enabled && b.m_Awoken) b.Call("OnDisable");

@@ -276,7 +276,7 @@ namespace UnityEngine
 
 		static List<Collider> Colliders()
 		{
-			return Scene.Live.SelectMany(g => g.m_Components).OfType<Collider>().Where(c => c.enabled && !c.m_Destroyed && !(c is WheelCollider)).ToList();
+			return Scene.LiveComponents.OfType<Collider>().Where(c => c.enabled && !(c is WheelCollider)).ToList();
 		}
 
 		static bool InMask(Collider c, int layerMask) { return (layerMask & (1 << c.gameObject.layer)) != 0; }
@@ -334,10 +334,10 @@ namespace UnityEngine
 		// One physics step: bodies move, wheels roll, and pairs that have just come to overlap are told.
 		internal static void Step(float dt)
 		{
-			List<Rigidbody> bodies = Scene.Live.SelectMany(g => g.m_Components).OfType<Rigidbody>().Where(b => !b.m_Destroyed).ToList();
+			List<Rigidbody> bodies = Scene.LiveComponents.OfType<Rigidbody>().ToList();
 			Dictionary<Rigidbody, Vector3> start = bodies.ToDictionary(b => b, b => b.transform.position);
 			foreach (Rigidbody b in bodies) b.Integrate(dt);
-			foreach (WheelCollider w in Scene.Live.SelectMany(g => g.m_Components).OfType<WheelCollider>().ToList()) w.Roll();
+			foreach (WheelCollider w in Scene.LiveComponents.OfType<WheelCollider>()) w.Roll();
 			Contacts(start);
 		}
 

@@ -17,16 +17,19 @@ namespace UnityEngine
 
 		internal static IEnumerable<GameObject> Live { get { return s_Objects.Where(g => g.inScene && g.activeInHierarchy).ToList(); } }
 
+		// The components of the live objects, in creation order.
+		internal static IEnumerable<Component> LiveComponents { get { return Live.SelectMany(g => g.m_Components).Where(c => !c.m_Destroyed).ToList(); } }
+
 		internal static IEnumerable<Object> FindObjects(Type type)
 		{
 			if (type == typeof(GameObject)) return Live.Cast<Object>();
-			return Live.SelectMany(g => g.m_Components).Where(c => type.IsInstanceOfType(c) && !c.m_Destroyed).Cast<Object>();
+			return LiveComponents.Where(c => type.IsInstanceOfType(c)).Cast<Object>();
 		}
 
 		// The running scripts in creation order: on active objects of the scene, enabled.
 		static List<MonoBehaviour> Scripts()
 		{
-			return Live.SelectMany(g => g.m_Components).OfType<MonoBehaviour>().Where(b => b.m_Enabled && !b.m_Destroyed).ToList();
+			return LiveComponents.OfType<MonoBehaviour>().Where(b => b.m_Enabled).ToList();
 		}
 
 		// A method declared by the script or a base class of the game's, public or private.
@@ -175,7 +178,7 @@ namespace UnityEngine
 			}
 			RunStarts();
 			CallAll("Update");
-			foreach (MonoBehaviour b in Live.SelectMany(g => g.m_Components).OfType<MonoBehaviour>().ToList()) b.Tick();
+			foreach (MonoBehaviour b in LiveComponents.OfType<MonoBehaviour>()) b.Tick();
 			GUI.s_Records.Clear();
 			CallAll("OnGUI");
 			DestroyPending();
