@@ -24,10 +24,12 @@ public class EffectTests : SceneTest
 		parent.transform.position = new Vector3(10, 0, 0);
 		GameObject child = Child(parent, "Child");
 		child.transform.localPosition = new Vector3(0, 5, 0);
+		parent.transform.localScale = Vector3.one * 2f;
 		child.AddComponent<UnParentAtStart>();
 		Host.Step(0.02f);
 		Assert.Null(child.transform.parent);
-		Assert.Equal(new Vector3(10, 5, 0), child.transform.position);
+		Assert.Equal(new Vector3(10, 10, 0), child.transform.position);
+		Assert.Equal(Vector3.one * 2f, child.transform.localScale);
 	}
 
 	[Fact]
@@ -52,17 +54,21 @@ public class EffectTests : SceneTest
 public class EffectComponentTests : SceneTest
 {
 	[Fact]
-	public void FadeOutLowersTheAlphaAfterStartTime()
+	public void FadeOutLowersTheAlphaAfterStartTimeOnEachCloneOnItsOwn()
 	{
-		GameObject go = Inactive("Fade");
-		Renderer renderer = go.AddComponent<MeshRenderer>();
-		go.AddComponent<FadeOut>().InitialColour = new Color(0.2f, 0.4f, 0.6f);
-		go.SetActive(true);
-		Host.Run(4f);
-		Assert.Equal(1f, renderer.material.color.a);
-		Host.Run(0.5f);
-		Assert.Equal(new Color(0.2f, 0.4f, 0.6f, renderer.material.color.a), renderer.material.color);
-		Assert.InRange(renderer.material.color.a, 0.5f, 0.6f);
+		GameObject prefab = Host.Prefab("Fade");
+		prefab.AddComponent<MeshRenderer>().materials = new[] { new Material() };
+		prefab.AddComponent<FadeOut>().InitialColour = new Color(0.2f, 0.4f, 0.6f);
+		Renderer first = ((GameObject)Object.Instantiate(prefab)).GetComponent<Renderer>();
+		Host.Run(1f);
+		Renderer second = ((GameObject)Object.Instantiate(prefab)).GetComponent<Renderer>();
+		Host.Run(3.5f);
+		Assert.Equal(new Color(0.2f, 0.4f, 0.6f, first.material.color.a), first.material.color);
+		Assert.InRange(first.material.color.a, 0.45f, 0.55f);
+		Assert.Equal(1f, second.material.color.a);
+		Host.Run(1f);
+		Assert.InRange(second.material.color.a, 0.45f, 0.55f);
+		Assert.Equal(1f, prefab.GetComponent<Renderer>().material.color.a);
 	}
 
 	[Fact]

@@ -126,7 +126,6 @@ public class FlightTests : SceneTest
 		BoxCollider box = ground.AddComponent<BoxCollider>();
 		box.size = new Vector3(1000, 1, 1000);
 		ground.transform.position = new Vector3(0, -0.5f, 0);
-		Physics.gravity = Vector3.zero;
 
 		GameObject go = Inactive("F16");
 		go.transform.position = new Vector3(0, 1.2f, 0);
@@ -154,6 +153,14 @@ public class FlightTests : SceneTest
 		WheelCollider[] wheels = f16.GetComponentsInChildren<WheelCollider>();
 		Assert.Equal(3, wheels.Length);
 		Rigidbody body = f16.GetComponent<Rigidbody>();
+		// With gravity each wheel stays on the ground, its centre no lower than its radius over it.
+		System.Action onWheels = () => Assert.All(wheels, w =>
+		{
+			WheelHit hit;
+			Assert.True(w.GetGroundHit(out hit));
+			Assert.InRange(w.transform.position.y, w.radius - 0.01f, w.radius + 0.1f);
+		});
+		onWheels();
 		Assert.True(body.velocity.z > 1f);
 		Assert.All(wheels, w => Assert.True(w.rpm > 0f));
 		// Each wheel's bottom sits on the ground at y 0.
@@ -163,11 +170,13 @@ public class FlightTests : SceneTest
 		Host.Press("b");
 		Host.Step(0.02f);
 		Assert.Equal(500f, wheels.First(w => w.transform.position.x < -1f).brakeTorque);
+		onWheels();
 		Host.Release("b");
 		Host.Press("e");
 		float heading = f16.transform.eulerAngles.y;
 		Host.Run(0.5f);
 		Assert.InRange(Mathf.DeltaAngle(heading, f16.transform.eulerAngles.y), -60f, -40f);
+		onWheels();
 		Host.Release("e");
 		Host.Press("pause");
 		Host.Step(0.02f);

@@ -30,6 +30,16 @@ namespace UnityEngine
 		public float GetFloat(string name) { float v; return m_Floats.TryGetValue(name, out v) ? v : 0f; }
 		public void SetTextureOffset(string name, Vector2 offset) { m_Offsets[name] = offset; }
 		public Vector2 GetTextureOffset(string name) { Vector2 v; return m_Offsets.TryGetValue(name, out v) ? v : Vector2.zero; }
+
+		internal Renderer m_Owner;
+
+		internal Material CopyFor(Renderer owner)
+		{
+			Material copy = new Material { name = name, color = color, m_Owner = owner };
+			foreach (KeyValuePair<string, float> f in m_Floats) copy.m_Floats[f.Key] = f.Value;
+			foreach (KeyValuePair<string, Vector2> o in m_Offsets) copy.m_Offsets[o.Key] = o.Value;
+			return copy;
+		}
 	}
 
 	public class Renderer : Component
@@ -37,9 +47,19 @@ namespace UnityEngine
 		public bool enabled = true;
 		Material[] m_Materials;
 
+		// Reading them gives this renderer its own copies, as in Unity: a clone and its prefab, or
+		// two clones, never share a material that a script reached this way.
 		public Material[] materials
 		{
-			get { return m_Materials ?? (m_Materials = new[] { new Material() }); }
+			get
+			{
+				if (m_Materials == null) m_Materials = new[] { new Material { m_Owner = this } };
+				for (int i = 0; i < m_Materials.Length; i++)
+				{
+					if (!ReferenceEquals(m_Materials[i].m_Owner, this)) m_Materials[i] = m_Materials[i].CopyFor(this);
+				}
+				return m_Materials;
+			}
 			set { m_Materials = value; }
 		}
 

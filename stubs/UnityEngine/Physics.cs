@@ -1,7 +1,7 @@
 // Stand-in for the Unity engine's physics (UnityEngine), plainly: Rigidbody integration of forces,
-// gravity and torques, sphere and box colliders, wheel colliders, ray casts, overlap tests and
-// the contact messages OnCollisionEnter and OnTriggerEnter. Bodies pass through each other: there
-// is no collision response.
+// gravity and torques, sphere and box colliders, wheel colliders that carry their bodies over the
+// ground, ray casts, overlap tests and the contact messages OnCollisionEnter and OnTriggerEnter.
+// Bodies pass through each other: there is no collision response.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -97,16 +97,31 @@ namespace UnityEngine
 			m_Torque += Vector3.Cross(position - worldCenterOfMass, force);
 		}
 
+		// The angular acceleration a torque gives, through the inertia about the body's own axes.
+		Vector3 Turn(Vector3 torque)
+		{
+			Vector3 local = Quaternion.Inverse(transform.rotation) * torque, inertia = inertiaTensor;
+			return transform.rotation * new Vector3(local.x / inertia.x, local.y / inertia.y, local.z / inertia.z);
+		}
+
+		// Stops the body's motion into a surface at a point of it: an impulse along the normal.
+		internal void StopAgainst(Vector3 point, Vector3 normal)
+		{
+			Vector3 r = point - worldCenterOfMass;
+			float into = Vector3.Dot(velocity + Vector3.Cross(angularVelocity, r), normal);
+			if (into >= 0f) return;
+			float impulse = -into / (1f / mass + Vector3.Dot(Vector3.Cross(Turn(Vector3.Cross(r, normal)), r), normal));
+			velocity += normal * (impulse / mass);
+			angularVelocity += Turn(Vector3.Cross(r, normal * impulse));
+		}
+
 		internal void Integrate(float dt)
 		{
 			if (isKinematic) { m_Force = m_Torque = Vector3.zero; return; }
 			velocity += (m_Force / mass + (useGravity ? Physics.gravity : Vector3.zero)) * dt;
 
 			Quaternion rot = transform.rotation;
-			Vector3 localTorque = Quaternion.Inverse(rot) * m_Torque;
-			Vector3 inertia = inertiaTensor;
-			Vector3 localAccel = new Vector3(localTorque.x / inertia.x, localTorque.y / inertia.y, localTorque.z / inertia.z);
-			angularVelocity += rot * localAccel * dt;
+			angularVelocity += Turn(m_Torque) * dt;
 			angularVelocity *= Mathf.Clamp01(1f - dt * angularDrag);
 			angularVelocity = Vector3.ClampMagnitude(angularVelocity, maxAngularVelocity);
 			m_Force = m_Torque = Vector3.zero;
@@ -247,6 +262,19 @@ namespace UnityEngine
 			return true;
 		}
 
+		// A wheel on the ground carries its body: the body sinks no lower than the wheel's radius
+		// over the ground and, where the wheel touches, keeps no speed into it.
+		internal void Carry()
+		{
+			WheelHit hit;
+			Rigidbody body = attachedRigidbody;
+			if (body == null || body.isKinematic || !GetGroundHit(out hit)) return;
+			float sink = radius - Vector3.Dot(transform.TransformPoint(center) - hit.point, hit.normal);
+			if (sink < -0.001f) return;
+			if (sink > 0f) body.transform.position += hit.normal * sink;
+			body.StopAgainst(hit.point, hit.normal);
+		}
+
 		// The wheel rolls with the body's speed along it while it is on the ground.
 		internal void Roll()
 		{
@@ -337,7 +365,9 @@ namespace UnityEngine
 			List<Rigidbody> bodies = Scene.LiveComponents.OfType<Rigidbody>().ToList();
 			Dictionary<Rigidbody, Vector3> start = bodies.ToDictionary(b => b, b => b.transform.position);
 			foreach (Rigidbody b in bodies) b.Integrate(dt);
-			foreach (WheelCollider w in Scene.LiveComponents.OfType<WheelCollider>()) w.Roll();
+			List<WheelCollider> wheels = Scene.LiveComponents.OfType<WheelCollider>().ToList();
+			for (int pass = 0; pass < 10; pass++) foreach (WheelCollider w in wheels) w.Carry();
+			foreach (WheelCollider w in wheels) w.Roll();
 			Contacts(start);
 		}
 

@@ -20,13 +20,14 @@ namespace UnityEngine
 			get { return m_Parent; }
 			set
 			{
-				Vector3 p = position;
+				Vector3 p = position, s = lossyScale;
 				Quaternion r = rotation;
 				if (m_Parent != null) m_Parent.m_Children.Remove(this);
 				m_Parent = value;
 				if (value != null) value.m_Children.Add(this);
 				position = p;
 				rotation = r;
+				localScale = value == null ? s : Divide(s, value.lossyScale);
 			}
 		}
 
@@ -74,9 +75,12 @@ namespace UnityEngine
 
 		public Vector3 InverseTransformPoint(Vector3 point)
 		{
-			Vector3 s = lossyScale;
-			Vector3 local = Quaternion.Inverse(rotation) * (point - position);
-			return new Vector3(s.x != 0 ? local.x / s.x : 0, s.y != 0 ? local.y / s.y : 0, s.z != 0 ? local.z / s.z : 0);
+			return Divide(Quaternion.Inverse(rotation) * (point - position), lossyScale);
+		}
+
+		static Vector3 Divide(Vector3 v, Vector3 s)
+		{
+			return new Vector3(s.x != 0 ? v.x / s.x : 0, s.y != 0 ? v.y / s.y : 0, s.z != 0 ? v.z / s.z : 0);
 		}
 
 		public void Rotate(Vector3 eulers) { Rotate(eulers, Space.Self); }
