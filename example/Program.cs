@@ -74,8 +74,14 @@ static class Program
 		GameObject missile = Host.Prefab("Missile");
 		missile.AddComponent<SphereCollider>();
 		missile.AddComponent<Rigidbody>().useGravity = false;
-		missile.AddComponent<Rocket_SP>().explosion = Host.Prefab("Explosion");
-		Missile_Launcher launcher = jet.AddComponent<Missile_Launcher>();
+		GameObject explosion = Host.Prefab("Explosion");
+		explosion.tag = "Explosion";
+		missile.AddComponent<Rocket_SP>().explosion = explosion;
+		// The launcher sits on a hardpoint under the jet, outside its collider.
+		GameObject hardpoint = new GameObject("Hardpoint");
+		hardpoint.transform.parent = jet.transform;
+		hardpoint.transform.localPosition = new Vector3(0, -4, 1);
+		Missile_Launcher launcher = hardpoint.AddComponent<Missile_Launcher>();
 		launcher.MissilePref = missile.transform;
 		GameObject camera = new GameObject("Main Camera");
 		camera.tag = "MainCamera";
@@ -108,7 +114,9 @@ static class Program
 		s_MotherShip = mother.AddComponent<MotherShip>();
 		s_MotherShip.ShipPrefab = ship;
 		s_MotherShip.SpawnPosition = mother.transform;
-		s_MotherShip.SpawnTime = 0.5f;
+		// The wave is full at 0.75 s, so the mothership is solid again (2 s later) before a missile
+		// fired at the start reaches it.
+		s_MotherShip.SpawnTime = 0.25f;
 		s_MotherShip.ShipsToSpawn = 3;
 		launcher.Target = mother.transform;
 
@@ -124,9 +132,13 @@ static class Program
 		Transform locked = s_Reticles.GetTargetLocked();
 		int alive = UnityEngine.Object.FindObjectsOfType(typeof(EnemyShip)).Length;
 		Vector3 nearest = s_MotherShip.Ships.Where(s => s).Select(s => s.position).OrderBy(p => (p - s_Jet.transform.position).sqrMagnitude).DefaultIfEmpty(Vector3.zero).First();
+		int missiles = UnityEngine.Object.FindObjectsOfType(typeof(Rocket_SP)).Length;
+		GameObject[] explosions = GameObject.FindGameObjectsWithTag("Explosion");
 		Console.WriteLine(string.Format(CultureInfo.InvariantCulture,
-			"t={0,2}s  HUD: {1}  reticles: {2}  ships alive {3}, destroyed {4}, nearest at {5}  locked: {6}",
+			"t={0,2}s  HUD: {1}  reticles: {2}  ships alive {3}, destroyed {4}, nearest at {5}  locked: {6}  missiles in flight {7}, explosions {8}{9}",
 			second, hud, reticles == "" ? "none" : reticles, alive, s_GameManager.ShipsDestroyed,
-			alive > 0 ? nearest.ToString() : "-", locked ? locked.name : "none"));
+			alive > 0 ? nearest.ToString() : "-", locked ? locked.name : "none", missiles, explosions.Length,
+			explosions.Length > 0 ? string.Format(CultureInfo.InvariantCulture, " (last at {0}, {1:F0} m from the jet)",
+				explosions.Last().transform.position, (explosions.Last().transform.position - s_Jet.transform.position).magnitude) : ""));
 	}
 }
