@@ -35,6 +35,11 @@ public class EnemyTests : SceneTest
 		Assert.True(enemy.leftGun.emit && enemy.rightGun.emit);
 		Assert.Equal(1, fired.Shots);
 		Assert.Equal(Color.red, enemy.targetLight.color);
+		// Held in the firing angle, one burst goes on.
+		Host.Run(0.3f);
+		Assert.Equal(1, fired.Shots);
+		Assert.True(enemy.leftGun.emit && enemy.rightGun.emit);
+		Assert.Equal(Color.red, enemy.targetLight.color);
 
 		go.transform.rotation = Quaternion.Euler(0, 20, 0);
 		Host.Run(0.3f);
@@ -51,6 +56,14 @@ public class EnemyTests : SceneTest
 		Host.Step(0.02f);
 		Assert.Equal(2, fired.Shots);
 		Assert.Equal(Color.red, enemy.targetLight.color);
+
+		// Leaving the targeting cone stops the guns.
+		enemy.AttackDistance = 4000f;
+		Host.Run(0.3f);
+		Assert.True(enemy.leftGun.emit);
+		go.transform.rotation = Quaternion.Euler(0, 90, 0);
+		Host.Run(0.3f);
+		Assert.False(enemy.leftGun.emit || enemy.rightGun.emit);
 	}
 
 	static GameObject EnemyPrefab()
@@ -168,6 +181,8 @@ public class EnemyTests : SceneTest
 		Assert.Single(mother.Ships);
 		Host.Run(10f);
 		Assert.Equal(2, mother.Ships.Count);
+		Host.Run(12f);
+		Assert.Equal(2, mother.Ships.Count);
 
 		gameManager.isGameOver = true;
 		Object.Destroy(mother.Ships[0].gameObject);
@@ -192,6 +207,41 @@ public class EnemyTests : SceneTest
 		Host.Step(0.02f);
 		Vector3 avoiding = ship.GetComponent<Rigidbody>().velocity;
 		Assert.True(Vector3.Dot(avoiding - free, ship.right) < -10f);
+
+		// Seen by the left front sensor, it pushes the ship to the right.
+		EnemyShip enemyShip = ship.GetComponent<EnemyShip>();
+		Vector3 leftRay = Quaternion.AngleAxis(-enemyShip.frontSensorsAngle, ship.up) * ship.forward;
+		rock.GetComponent<SphereCollider>().radius = 1f;
+		rock.transform.position = ship.position + ship.forward * 2f - ship.right * enemyShip.frontSensorSideDist + leftRay * 4f;
+		Host.Step(0.02f);
+		Assert.True(Vector3.Dot(ship.GetComponent<Rigidbody>().velocity - free, ship.right) > 10f);
+
+		// Ahead of the nose, it halves the speed.
+		rock.transform.position = Vector3.zero;
+		Host.Run(2f);
+		free = ship.GetComponent<Rigidbody>().velocity;
+		rock.transform.position = ship.position + ship.forward * 6f;
+		Host.Step(0.02f);
+		Assert.InRange(Vector3.Dot(ship.GetComponent<Rigidbody>().velocity, ship.forward), free.magnitude * 0.4f, free.magnitude * 0.6f);
+	}
+
+	[Fact]
+	public void ANearShipPushesHarderThanAFarOne()
+	{
+		GameManager gameManager;
+		GameObject wayPoints;
+		MotherShip mother = Carrier(out gameManager, out wayPoints);
+		mother.ShipPrefab.GetComponent<EnemyShip>().DistanceToShipsForce = 20f;
+		Host.Run(2.1f);
+		Transform ship = mother.Ships[0], other = mother.Ships[1];
+		System.Func<float, float> pushAt = distance =>
+		{
+			other.position = ship.position + ship.right * distance;
+			Host.Step(0.02f);
+			return Vector3.Dot(ship.GetComponent<Rigidbody>().velocity, ship.right);
+		};
+		float free = pushAt(200f), near = pushAt(10f), far = pushAt(90f);
+		Assert.True(near < far && far < free);
 	}
 
 	[Fact]
@@ -226,6 +276,16 @@ public class EnemyTests : SceneTest
 		ground.transform.position = go.transform.position + go.transform.forward * 14f;
 		Host.Step(0.02f);
 		Assert.NotEqual(0f, drone.AvoidanceOffset.magnitude);
+
+		Object.Destroy(player);
+		Host.Run(0.04f);
+		Assert.DoesNotContain(drone.targets, t => t == null);
+		Assert.False(drone.CurrentTarget == null);
+		GameObject next = new GameObject("Next player");
+		next.tag = "Player";
+		Host.Step(0.02f);
+		Assert.Same(next.transform, drone.targets.Last());
+		NoErrors();
 	}
 
 	[Fact]

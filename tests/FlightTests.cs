@@ -75,6 +75,45 @@ public class FlightTests : SceneTest
 		Host.Release("w");
 		Host.Step(0.02f);
 		Assert.Equal(fly.Afterburner_nor, fly.Afterburner);
+
+		// A press on a frame with no physics step, or with two, toggles once.
+		Host.Press(",");
+		Host.Step(0.01f);
+		Host.Release(",");
+		Assert.False(fly.mouseSteer);
+		Host.Press(",");
+		Host.Step(0.03f);
+		Host.Release(",");
+		Assert.True(fly.mouseSteer);
+	}
+
+	static JFly_MIRAGE2000RdkV3 Mirage(Vector3 velocity)
+	{
+		GameObject go = Inactive("Mirage");
+		go.AddComponent<SphereCollider>();
+		Rigidbody body = go.AddComponent<Rigidbody>();
+		body.mass = 1000f;
+		body.useGravity = false;
+		body.velocity = velocity;
+		JFly_MIRAGE2000RdkV3 mirage = go.AddComponent<JFly_MIRAGE2000RdkV3>();
+		go.transform.position = new Vector3(0, 500, 0);
+		go.SetActive(true);
+		return mirage;
+	}
+
+	[Fact]
+	public void HoldingSBrakesBothJetsEveryStep()
+	{
+		Rigidbody jet = Jet(new Vector3(0, 0, 100)).GetComponent<Rigidbody>();
+		Rigidbody mirage = Mirage(new Vector3(0, 0, 100)).GetComponent<Rigidbody>();
+		mirage.transform.position = new Vector3(2000, 500, 0);
+		System.Func<Rigidbody, float> forward = body => (Quaternion.Inverse(body.transform.rotation) * body.velocity).z;
+		Host.Press("s");
+		Host.Run(0.2f);
+		float jetSpeed = forward(jet), mirageSpeed = forward(mirage);
+		Host.Run(0.8f);
+		Assert.True(forward(jet) < jetSpeed - 20f);
+		Assert.True(forward(mirage) < mirageSpeed - 20f);
 	}
 
 	[Fact]
@@ -91,14 +130,8 @@ public class FlightTests : SceneTest
 	[Fact]
 	public void MirageDrawsItsSpeedAndAltitudeAndClampsMouseRollAndPitch()
 	{
-		GameObject go = Inactive("Mirage");
-		go.AddComponent<SphereCollider>();
-		Rigidbody body = go.AddComponent<Rigidbody>();
-		body.mass = 1000f;
-		body.useGravity = false;
-		JFly_MIRAGE2000RdkV3 mirage = go.AddComponent<JFly_MIRAGE2000RdkV3>();
-		go.transform.position = new Vector3(0, 500, 0);
-		go.SetActive(true);
+		JFly_MIRAGE2000RdkV3 mirage = Mirage(Vector3.zero);
+		Rigidbody body = mirage.GetComponent<Rigidbody>();
 		Host.Press("w");
 		Host.Run(2f);
 		Assert.True(body.velocity.z > 10f);
@@ -133,7 +166,7 @@ public class FlightTests : SceneTest
 		go.AddComponent<AudioSource>();
 		go.AddComponent<NetworkView>();
 		AI_JFly_F16Std f16 = go.AddComponent<AI_JFly_F16Std>();
-		f16.power = 50000f;
+		f16.power = 5000f;
 		if (withFrontWheel) f16.frontWheel = Child(go, "Front").transform;
 		f16.leftWheel = Child(go, "Left").transform;
 		f16.rightWheel = Child(go, "Right").transform;
@@ -185,6 +218,16 @@ public class FlightTests : SceneTest
 	}
 
 	[Fact]
+	public void F16InFlightPushesItsTailDown()
+	{
+		AI_JFly_F16Std f16 = F16(true);
+		f16.transform.position = new Vector3(0, 500, 0);
+		f16.GetComponent<Rigidbody>().velocity = new Vector3(0, 0, 100);
+		Host.Run(0.3f);
+		Assert.True(Mathf.DeltaAngle(0, f16.transform.eulerAngles.x) < -1f);
+	}
+
+	[Fact]
 	public void F16WithoutAWheelSaysSo()
 	{
 		F16(false);
@@ -225,6 +268,21 @@ public class FlightTests : SceneTest
 		Quaternion held = arcade.transform.rotation;
 		Host.Run(0.5f);
 		Assert.True(held == arcade.transform.rotation);
+	}
+
+	[Fact]
+	public void ArcadePitchStaysWithinLimitPitch()
+	{
+		FlightArcadeControl arcade = Arcade();
+		arcade.LimitPitch = 20f;
+		arcade.gameObject.SetActive(true);
+		Host.Press("down");
+		Host.Run(3f);
+		Assert.InRange(Mathf.DeltaAngle(0, arcade.transform.eulerAngles.x), -21f, -19f);
+		Host.Release("down");
+		Host.Press("up");
+		Host.Run(6f);
+		Assert.InRange(Mathf.DeltaAngle(0, arcade.transform.eulerAngles.x), 19f, 21f);
 	}
 
 	[Fact]

@@ -127,6 +127,7 @@ public class BomberTests : SceneTest
 		bomb.UpgradeString = "BombLevel";
 		bomb.AfterExplosion = afterExplosion;
 		bomb.SoundEffect = new AudioClip();
+		bomb.SoundEffect.length = 2f;
 		return prefab;
 	}
 
@@ -174,7 +175,32 @@ public class BomberTests : SceneTest
 		Assert.Equal(1, inside.Deaths);
 		Assert.Equal(0, outside.Deaths);
 		Assert.Single(Object.FindObjectsOfType(typeof(GameObject)), g => g.name == "Smoke(Clone)");
+		// The explosion's sound outlives the bomb.
+		AudioClip boom = bombs.BombPref.GetComponent<Bomb>().SoundEffect;
+		Assert.Contains(Object.FindObjectsOfType(typeof(AudioSource)) as AudioSource[], s => s.Played.Contains(boom));
 		NoErrors();
+	}
+
+	[Fact]
+	public void EachPaidBombIsPlacedEvenWhenPaidBeforeTheLastIsPlaced()
+	{
+		new GameObject("GameManager").AddComponent<GameManager>();
+		MainCamera().transform.rotation = Quaternion.Euler(90, 0, 0);
+		GameObject go = Inactive("BombManager");
+		BombManager bombs = go.AddComponent<BombManager>();
+		bombs.BombNumber = new GameObject("Count").AddComponent<UnityEngine.UI.Text>();
+		bombs.bombNumber = 2;
+		bombs.BombPref = BombPrefab(null);
+		go.SetActive(true);
+		Host.Step(0.02f);
+		bombs.Click();
+		bombs.Click();
+		Host.Step(0.02f);
+		Host.ClickMouse(0);
+		Host.Step(0.02f);
+		Host.ClickMouse(0);
+		Host.Step(0.02f);
+		Assert.Equal(2, Object.FindObjectsOfType(typeof(Bomb)).Length);
 	}
 
 	[Fact]

@@ -88,6 +88,19 @@ public class WeaponTests : SceneTest
 	}
 
 	[Fact]
+	public void AnEnemyWithoutReticleStateIsNeverReportedLocked()
+	{
+		ReticleSystem2 reticles = Jet(Vector3.zero).GetComponent<ReticleSystem2>();
+		GameObject plain = new GameObject("Plain");
+		plain.tag = "Enemy";
+		plain.transform.position = new Vector3(0, 0, 200);
+		Host.Step(0.02f);
+		Assert.Same(plain.transform, reticles.Target);
+		Assert.Null(reticles.GetTargetLocked());
+		NoErrors();
+	}
+
+	[Fact]
 	public void EnemyCameraEasesTowardItsTargetAndALockedEnemyKeepsIt()
 	{
 		CameraFollow follow = EnemyCamera();

@@ -96,7 +96,7 @@ public class AI_JFly_F16Std : MonoBehaviour
 				w.suspensionDistance = suspensionDistance;
 				JointSpring suspensionSpring = col.suspensionSpring;
 				suspensionSpring.spring = 1f;
-				suspensionSpring.damper = -2000f;
+				suspensionSpring.damper = 2000f;
 				col.suspensionSpring = suspensionSpring;
 				col.radius = radius;
 				col.mass = 2f;
@@ -245,7 +245,7 @@ public class AI_JFly_F16Std : MonoBehaviour
 					GetComponent<Rigidbody>().AddForceAtPosition(transform.rotation * new Vector3(0f, vector.z * vector.z * Lift(pitch, roll, brk), 0f), (((GetComponent<Rigidbody>().worldCenterOfMass + transform.up * 0f) + transform.forward * 0f) - transform.right * 1f));
 					
 					GetComponent<Rigidbody>().AddForceAtPosition(transform.rotation * new Vector3(0f, vector.z * vector.z * Lift(pitch, -roll, brk), 0f), GetComponent<Rigidbody>().worldCenterOfMass + transform.up * 0f + transform.forward * 0f + transform.right * 1f);
-					GetComponent<Rigidbody>().AddForceAtPosition(transform.rotation * new Vector3(0f, vector.z * vector.z * Lift2(pitch, roll, brk), 0f), GetComponent<Rigidbody>().worldCenterOfMass + transform.up * 0f + transform.forward * 2.5f);
+					GetComponent<Rigidbody>().AddForceAtPosition(transform.rotation * new Vector3(0f, vector.z * vector.z * Lift2(pitch, roll, brk), 0f), GetComponent<Rigidbody>().worldCenterOfMass + transform.up * 0f + transform.forward * -2.5f);
 					// Drag is split: half at the centre of mass, half one unit behind it, which
 					// turns the nose into the airflow like a tail fin.
 					GetComponent<Rigidbody>().AddRelativeForce(-a / 2f);

@@ -46,9 +46,10 @@ public class Bomb : MonoBehaviour
 			objectsToCollect[i].SendMessage("Die", SendMessageOptions.DontRequireReceiver);
 		}
 		
+		// The clip plays from its own object, so destroying the bomb below does not cut it off.
 		if(SoundEffect)
 		{
-			GetComponent<AudioSource>().PlayOneShot(SoundEffect);
+			AudioSource.PlayClipAtPoint(SoundEffect, transform.position);
 		}
 		
 		if(AfterExplosion)

@@ -7,7 +7,7 @@ public class BombManager : MonoBehaviour
 	public int bombNumber;
 	
 	public GameObject BombPref;
-	bool Spawn = false;
+	int Spawn = 0;
 	GameManager m_GameManager;
 	
 	public AudioClip Sound;
@@ -54,12 +54,12 @@ public class BombManager : MonoBehaviour
 	
 	void  EnableBomb()
 	{
-		Spawn = true;
+		Spawn++;
 	}
 	
 	void  Update()
 	{
-		if(Spawn)
+		if(Spawn > 0)
 		{
 			if(Input.GetMouseButtonDown(0))
 			{
@@ -68,7 +68,7 @@ public class BombManager : MonoBehaviour
 				Vector3 clickedPos = Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, Camera.main.transform.position.z));
 				Instantiate(BombPref, new Vector3(clickedPos.x, 0.1f, clickedPos.z), transform.rotation);
 				// Each paid bomb allows exactly one placement.
-				Spawn = false;
+				Spawn--;
 			}
 		}
 	}

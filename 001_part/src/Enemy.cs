@@ -66,9 +66,9 @@ public class Enemy : MonoBehaviour {
 		{
 			// canFireCannons stops a second FireCannons coroutine from starting while one is still
 			// running.
-			if(enemyAngle <= firingAngle && !canFireCannons)
+			if(enemyAngle <= firingAngle)
 			{
-				if(Vector3.Distance(transform.position, playerTransform.position) <= AttackDistance)
+				if(!canFireCannons && Vector3.Distance(transform.position, playerTransform.position) <= AttackDistance)
 				{
 					StartCoroutine(FireCannons());
 					Weapon.SendMessage("Fire");
@@ -90,6 +90,11 @@ public class Enemy : MonoBehaviour {
 					targetLight.color = Color.green;
 				}
 			}
+		}
+		else
+		{
+			// Out of the targeting cone the guns stop as well.
+			canFireCannons = false;
 		}
 	}
 

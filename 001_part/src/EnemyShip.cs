@@ -91,21 +91,21 @@ public class EnemyShip : MonoBehaviour
 	//Se encarga de detectar si hay algo por delante de la embarcación y desviarla (si lo hay y ninguna otra detección menos importante lo solicita, obviamente)
 	private Vector3 FrontSensor()
 	{
-		//punto de inicio del Raycast, desde la punta hacia abajo
+		//punto de inicio del Raycast, desde la punta hacia delante
 		Vector3 posAux = transform.position;
 		posAux += transform.forward * frontSensorStartPoint;
 
 
 		RaycastHit _hit;
 
-		// Probe length is a tenth of sensorLength, straight down from a point ahead of the nose.
-		if (Physics.Raycast(posAux, -transform.up, out _hit, sensorLength * 0.1f))
+		// Probes sensorLength straight ahead from a point ahead of the nose.
+		if (Physics.Raycast(posAux, transform.forward, out _hit, sensorLength))
 		{
 			Debug.DrawLine(posAux, _hit.point, Color.red);
 
-			// Returns a backward push of half the speed; Update later multiplies the whole sum by
-			// speed again.
-			return -transform.forward * (speed * 0.5f);
+			// Returns a backward weight of one half; Update multiplies the whole sum by speed, so
+			// the ship slows to half its speed.
+			return -transform.forward * 0.5f;
 		}
 
 		return Vector3.zero;
@@ -160,7 +160,7 @@ public class EnemyShip : MonoBehaviour
 				avoidSensitivity += AvoidVal;
 				Debug.DrawLine(posAux, hit.point, Color.white);
 
-				avoidPathVector += -transform.right*avoidSensitivity;
+				avoidPathVector += transform.right*avoidSensitivity;
 			}
 		}
 
@@ -230,9 +230,9 @@ public class EnemyShip : MonoBehaviour
 			{
 				if ((thisCar.transform.position - transform.position).magnitude < MinDistanceToShips)
 				{
-					// The push grows with distance, since it is the raw offset: a ship 90 units
-					// away pushes harder than one 10 units away.
-					_avoid -= (thisCar.transform.position - transform.position);
+					// The push falls with distance: a ship 10 units away pushes nine times harder
+					// than one 90 units away.
+					_avoid -= (thisCar.transform.position - transform.position) / (thisCar.transform.position - transform.position).sqrMagnitude;
 				}
 			}
 		}

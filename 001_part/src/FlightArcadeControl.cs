@@ -175,14 +175,14 @@ public class FlightArcadeControl : MonoBehaviour
         // that side, so the aircraft can always turn back toward level.
         if (RotaionXValue > -LimitPitch)
         {
-            if (pitch < 0)
+            if (pitch > 0)
                 transform.Rotate(Vector3.right * Time.fixedDeltaTime * (pitch * sensElev));
         }
 
 
         if (RotaionXValue < LimitPitch)
         {
-            if (pitch > 0)
+            if (pitch < 0)
                 transform.Rotate(Vector3.right * Time.fixedDeltaTime * (pitch * sensElev));
         }
 

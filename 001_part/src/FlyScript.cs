@@ -98,6 +98,32 @@ public class FlyScript : MonoBehaviour
         else return (liftConst * (pitch - 0.36F));
     }
 
+    // Key presses and releases are read once per frame here, as FixedUpdate may run zero or
+    // several times in a frame.
+    void Update()
+    {
+        if (Input.GetKeyDown(","))
+        {
+            // The cursor is hidden while the mouse is steering.
+            mouseSteer = !mouseSteer;
+            Cursor.visible = !mouseSteer;
+        }
+
+        if (Input.GetKeyDown("w"))
+        {
+            throttle = 1f; //Increase throttle to 100%
+            Afterburner = Afterburner * Afterburner_val;
+
+        }
+
+        if (Input.GetKeyUp("w"))
+        {
+
+            Afterburner = Afterburner_nor;
+
+        }
+    }
+
     void FixedUpdate()
     {
         positiony = transform.position.y;
@@ -115,14 +141,6 @@ public class FlyScript : MonoBehaviour
 
         }
 
-
-
-        if (Input.GetKeyDown(","))
-        {
-            // The cursor is hidden while the mouse is steering.
-            mouseSteer = !mouseSteer;
-            Cursor.visible = !mouseSteer;
-        }
 
 
         if (mouseSteer)
@@ -171,26 +189,11 @@ public class FlyScript : MonoBehaviour
             transform.Rotate(Vector3.up * Time.fixedDeltaTime * sensTimonE);
         }
 
-        if (Input.GetKeyDown("w"))
-        {
-            throttle = 1f; //Increase throttle to 100%
-            Afterburner = Afterburner * Afterburner_val;
-
-        }
-
-        if (Input.GetKeyUp("w"))
-        {
-
-            Afterburner = Afterburner_nor;
-
-        }
-
 
         throttle = Mathf.Clamp(throttle, 0, 1);
         v = Quaternion.Inverse(transform.rotation) * GetComponent<Rigidbody>().velocity * 1.1F;
-        // GetKeyDown is true for a single frame only, so pressing s brakes for one step; flying
-        // backward also counts as braking.
-        bool breaking = (Input.GetKeyDown("s") || v.z < 0);
+        // Holding s brakes; flying backward also counts as braking.
+        bool breaking = (Input.GetKey("s") || v.z < 0);
         SpeedOnGUI = vel * 0.5f;
 
 

@@ -128,8 +128,8 @@ public class JFly_MIRAGE2000RdkV3 : MonoBehaviour
 		throttle = Mathf.Clamp( throttle, 0f, 1f );
 		v = ( Quaternion.Inverse( transform.rotation ) * GetComponent<Rigidbody>().velocity )*1.1f;
 		
-		// Braking drag and lift also apply while flying backwards.
-		bool brk = Input.GetKeyDown("s") || v.z < 0;
+		// Braking drag and lift apply while s is held, and also while flying backwards.
+		bool brk = Input.GetKey("s") || v.z < 0;
 		
 		SpeedOnGUI = (vel*0.5f);
 		

@@ -81,13 +81,12 @@ public class MotherShip : MonoBehaviour {
 		
 		CurrentShipNum++;
 		
-		// Once a wave is full, spawning pauses for NextSpawnTine seconds and then repeats at
-		// SpawnTime.
+		// Once a wave is full, spawning stops until RemoveShip loses a ship: the next wave starts
+		// NextSpawnTine seconds later and repeats at SpawnTime until the wave is full again.
 		if(CurrentShipNum >= ShipsToSpawn)
 		{
 			Invoke("DisableTrigger", 2);
 			CancelInvoke("AddShip");
-			InvokeRepeating("AddShip", NextSpawnTine, SpawnTime);
 		}
 	}
 	
@@ -109,6 +108,8 @@ public class MotherShip : MonoBehaviour {
 				Ships.Remove(_ship);
 				// Lowering the count lets the next wave replace destroyed ships.
 				CurrentShipNum--;
+				if(!IsInvoking("AddShip"))
+					InvokeRepeating("AddShip", NextSpawnTine, SpawnTime);
 			}
 		}
 	}

@@ -290,7 +290,7 @@ public class ReticleSystem2 : MonoBehaviour {
 	
 				// Both the enemy's state and this system's flag must agree before the target is
 				// reported as locked.
-				if(TargetReticleState.GetState() == 2 && isLocked){
+				if(TargetReticleState && TargetReticleState.GetState() == 2 && isLocked){
 						return Target;
 				}
 				return null;

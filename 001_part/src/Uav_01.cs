@@ -250,8 +250,10 @@ public class Uav_01: MonoBehaviour {
 		void Update() {
 			
 				// The player may spawn after Start; it is appended at the end in that case, so its
-				// index is targets.Count - 1 rather than 0.
+				// index is targets.Count - 1 rather than 0. A destroyed player leaves the targets first.
 				if (Player == null){ 
+						targets.Remove(Player);
+						if (currentPathObj >= targets.Count) currentPathObj = 0;
 						GameObject go = GameObject.FindGameObjectWithTag ("Player");
 						if (go != null){ 
 						Player = go.transform;

@@ -18,7 +18,10 @@ namespace UnityEngine
 	}
 
 	public class GUISkin : Object { }
-	public class AudioClip : Object { }
+	public class AudioClip : Object
+	{
+		public float length;
+	}
 
 	public class Material : Object
 	{
@@ -93,6 +96,15 @@ namespace UnityEngine
 		public void Play() { isPlaying = true; Played.Add(clip); }
 		public void Stop() { isPlaying = false; }
 		public void PlayOneShot(AudioClip clip) { Played.Add(clip); }
+
+		// The clip plays from an object of its own at the position, which goes when the clip ends.
+		public static void PlayClipAtPoint(AudioClip clip, Vector3 position)
+		{
+			GameObject go = new GameObject("One shot audio");
+			go.transform.position = position;
+			go.AddComponent<AudioSource>().PlayOneShot(clip);
+			Scene.s_DestroyAt.Add(new KeyValuePair<Object, float>(go, Time.time + clip.length));
+		}
 	}
 
 	public class ParticleEmitter : Component

@@ -186,6 +186,7 @@ namespace UnityEngine
 			foreach (GameObject g in Scene.s_Objects.ToList()) { g.m_Destroyed = true; g.m_Components.ForEach(c => c.m_Destroyed = true); }
 			Scene.s_Objects.Clear();
 			Scene.s_ToDestroy.Clear();
+			Scene.s_DestroyAt.Clear();
 			Time.s_Time = Time.s_FixedTime = Time.s_DeltaTime = 0f;
 			Time.frameCount = 0;
 			Time.fixedDeltaTime = 0.02f;

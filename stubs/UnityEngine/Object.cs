@@ -319,6 +319,7 @@ namespace UnityEngine
 
 		public void CancelInvoke() { m_Timers.Clear(); }
 		public void CancelInvoke(string methodName) { m_Timers.RemoveAll(t => t.method == methodName); }
+		public bool IsInvoking(string methodName) { return m_Timers.Any(t => t.method == methodName); }
 
 		public Coroutine StartCoroutine(IEnumerator routine)
 		{

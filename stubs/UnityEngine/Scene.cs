@@ -12,6 +12,7 @@ namespace UnityEngine
 	{
 		internal static readonly List<GameObject> s_Objects = new List<GameObject>();
 		internal static readonly List<Object> s_ToDestroy = new List<Object>();
+		internal static readonly List<KeyValuePair<Object, float>> s_DestroyAt = new List<KeyValuePair<Object, float>>();
 		static readonly Dictionary<string, MethodInfo> s_Methods = new Dictionary<string, MethodInfo>();
 		static readonly Assembly s_Engine = typeof(Object).Assembly;
 
@@ -181,6 +182,11 @@ namespace UnityEngine
 			foreach (MonoBehaviour b in LiveComponents.OfType<MonoBehaviour>()) b.Tick();
 			GUI.s_Records.Clear();
 			CallAll("OnGUI");
+			foreach (KeyValuePair<Object, float> due in s_DestroyAt.Where(d => d.Value <= Time.s_Time + 1e-5f).ToList())
+			{
+				s_DestroyAt.Remove(due);
+				Object.Destroy(due.Key);
+			}
 			DestroyPending();
 			Input.EndFrame();
 			if (Application.s_LevelToLoad >= 0) Application.Load();
