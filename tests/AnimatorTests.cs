@@ -32,6 +32,17 @@ public class AnimatorTests : SceneTest
 			Host.Release(key);
 			Host.Run(2f);
 			foreach (FieldInfo f in surfaces) Assert.Equal(0f, AngleFromIdentity(((GameObject)f.GetValue(script)).transform), 2);
+
+			// Held for an odd number of frames, then tapped again while the surface returns.
+			Host.Press(key);
+			Host.Run(0.06f);
+			Host.Release(key);
+			Host.Step(0.02f);
+			Host.Press(key);
+			Host.Step(0.02f);
+			Host.Release(key);
+			Host.Run(2f);
+			foreach (FieldInfo f in surfaces) Assert.Equal(0f, AngleFromIdentity(((GameObject)f.GetValue(script)).transform), 2);
 		}
 		NoErrors();
 	}

@@ -363,6 +363,14 @@ public class WeaponTests : SceneTest
 		Assert.False(gun.GatlingA.isPlaying);
 		Assert.True(gun.GatlingB.isPlaying);
 		Assert.Equal(10, Object.FindObjectsOfType(typeof(Rigidbody)).Length);
+
+		// A press and a release on frames without a physics step are heard all the same.
+		Host.Press("left shift");
+		Host.Step(0.01f);
+		Assert.True(gun.GatlingA.isPlaying);
+		Host.Release("left shift");
+		Host.Step(0.005f);
+		Assert.False(gun.GatlingA.isPlaying);
 		NoErrors();
 	}
 }

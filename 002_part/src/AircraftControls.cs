@@ -53,7 +53,7 @@ public class AircraftControls : MonoBehaviour
 		// leaves the rudder where it is until e is released. DoKeyE then brings back both sides.
 		if (Input.GetKeyUp ("q") && !Input.GetKey ("q") && !Input.GetKey ("e")) {
 			// Every release starts a new coroutine. It can run alongside an earlier return, or
-			// while Update deflects the surface again. Each step re-reads the counter, so
+			// while Update deflects the surface again. Each run turns back what it overshoots, so
 			// overlapping runs only return the surface faster.
 			StartCoroutine(this.DoKeyQ());
 		}
@@ -171,6 +171,12 @@ public class AircraftControls : MonoBehaviour
 			this.PivotElevadores.transform.Rotate (0,2,0);
 			this.arribaElev = this.arribaElev-2;
 		}
+		// An odd deflection ends one degree past neutral, and so does a second return run on the
+		// same counter: the overshoot is turned back at once.
+		if (this.arribaElev<0) {
+			this.PivotElevadores.transform.Rotate (0,this.arribaElev,0);
+			this.arribaElev = 0;
+		}
 		// Both sides can be nonzero when the opposite key is pressed while an earlier return is
 		// still running. That is why each release clears both sides.
 		if (this.abajoElev>0) {
@@ -222,6 +228,10 @@ public class AircraftControls : MonoBehaviour
 			yield return null;
 			this.PivotElevadores.transform.Rotate (0,-2,0);
 			this.abajoElev = this.abajoElev-2;
+		}
+		if (this.abajoElev<0) {
+			this.PivotElevadores.transform.Rotate (0,-this.abajoElev,0);
+			this.abajoElev = 0;
 		}
 	}
 	
@@ -279,10 +289,9 @@ public class AircraftControls : MonoBehaviour
 			this.PivotElevadores.transform.Rotate (0,-2,0);
 			this.abajoElev = this.abajoElev-2;
 		}
-		if (this.arribaElev>0) {
-			yield return null;
-			this.PivotElevadores.transform.Rotate (0,2,0);
-			this.arribaElev = this.arribaElev-2;
+		if (this.abajoElev<0) {
+			this.PivotElevadores.transform.Rotate (0,-this.abajoElev,0);
+			this.abajoElev = 0;
 		}
 		if (this.arribaElev>0) {
 			yield return null;
@@ -328,6 +337,15 @@ public class AircraftControls : MonoBehaviour
 			yield return null;
 			this.PivotElevadores.transform.Rotate (0,2,0);
 			this.arribaElev = this.arribaElev-2;
+		}
+		if (this.arribaElev>0) {
+			yield return null;
+			this.PivotElevadores.transform.Rotate (0,2,0);
+			this.arribaElev = this.arribaElev-2;
+		}
+		if (this.arribaElev<0) {
+			this.PivotElevadores.transform.Rotate (0,this.arribaElev,0);
+			this.arribaElev = 0;
 		}
 	}
 	
@@ -397,11 +415,10 @@ public class AircraftControls : MonoBehaviour
 			this.FlapLeft.transform.Rotate (0,-2,0);
 			this.izquierdaAler = this.izquierdaAler-2;
 		}
-		if (this.derechaAler>0) {
-			yield return null;
-			this.FlapRight.transform.Rotate (0,-2,0);
-			this.FlapLeft.transform.Rotate (0,2,0);
-			this.derechaAler = this.derechaAler-2;
+		if (this.izquierdaAler<0) {
+			this.FlapRight.transform.Rotate (0,this.izquierdaAler,0);
+			this.FlapLeft.transform.Rotate (0,-this.izquierdaAler,0);
+			this.izquierdaAler = 0;
 		}
 		if (this.derechaAler>0) {
 			yield return null;
@@ -456,6 +473,17 @@ public class AircraftControls : MonoBehaviour
 			this.FlapRight.transform.Rotate (0,-2,0);
 			this.FlapLeft.transform.Rotate (0,2,0);
 			this.derechaAler = this.derechaAler-2;
+		}
+		if (this.derechaAler>0) {
+			yield return null;
+			this.FlapRight.transform.Rotate (0,-2,0);
+			this.FlapLeft.transform.Rotate (0,2,0);
+			this.derechaAler = this.derechaAler-2;
+		}
+		if (this.derechaAler<0) {
+			this.FlapRight.transform.Rotate (0,-this.derechaAler,0);
+			this.FlapLeft.transform.Rotate (0,this.derechaAler,0);
+			this.derechaAler = 0;
 		}
 	}
 	
@@ -523,11 +551,10 @@ public class AircraftControls : MonoBehaviour
 			this.FlapLeft.transform.Rotate (0,2,0);
 			this.derechaAler = this.derechaAler-2;
 		}
-		if (this.izquierdaAler>0) {
-			yield return null;
-			this.FlapRight.transform.Rotate (0,2,0);
-			this.FlapLeft.transform.Rotate (0,-2,0);
-			this.izquierdaAler = this.izquierdaAler-2;
+		if (this.derechaAler<0) {
+			this.FlapRight.transform.Rotate (0,-this.derechaAler,0);
+			this.FlapLeft.transform.Rotate (0,this.derechaAler,0);
+			this.derechaAler = 0;
 		}
 		if (this.izquierdaAler>0) {
 			yield return null;
@@ -582,6 +609,17 @@ public class AircraftControls : MonoBehaviour
 			this.FlapRight.transform.Rotate (0,2,0);
 			this.FlapLeft.transform.Rotate (0,-2,0);
 			this.izquierdaAler = this.izquierdaAler-2;
+		}
+		if (this.izquierdaAler>0) {
+			yield return null;
+			this.FlapRight.transform.Rotate (0,2,0);
+			this.FlapLeft.transform.Rotate (0,-2,0);
+			this.izquierdaAler = this.izquierdaAler-2;
+		}
+		if (this.izquierdaAler<0) {
+			this.FlapRight.transform.Rotate (0,this.izquierdaAler,0);
+			this.FlapLeft.transform.Rotate (0,-this.izquierdaAler,0);
+			this.izquierdaAler = 0;
 		}
 	}
 	
@@ -640,10 +678,9 @@ public class AircraftControls : MonoBehaviour
 			this.Timon.transform.Rotate (0,2,0);
 			this.derecha = this.derecha-2;
 		}
-		if (this.izquierda>0) {
-			yield return null;
-			this.Timon.transform.Rotate (0,-2,0);
-			this.izquierda = this.izquierda-2;
+		if (this.derecha<0) {
+			this.Timon.transform.Rotate (0,this.derecha,0);
+			this.derecha = 0;
 		}
 		if (this.izquierda>0) {
 			yield return null;
@@ -689,6 +726,15 @@ public class AircraftControls : MonoBehaviour
 			yield return null;
 			this.Timon.transform.Rotate (0,-2,0);
 			this.izquierda = this.izquierda-2;
+		}
+		if (this.izquierda>0) {
+			yield return null;
+			this.Timon.transform.Rotate (0,-2,0);
+			this.izquierda = this.izquierda-2;
+		}
+		if (this.izquierda<0) {
+			this.Timon.transform.Rotate (0,-this.izquierda,0);
+			this.izquierda = 0;
 		}
 	}
 	
@@ -746,10 +792,9 @@ public class AircraftControls : MonoBehaviour
 			this.Timon.transform.Rotate (0,-2,0);
 			this.izquierda = this.izquierda-2;
 		}
-		if (this.derecha>0) {
-			yield return null;
-			this.Timon.transform.Rotate (0,2,0);
-			this.derecha = this.derecha-2;
+		if (this.izquierda<0) {
+			this.Timon.transform.Rotate (0,-this.izquierda,0);
+			this.izquierda = 0;
 		}
 		if (this.derecha>0) {
 			yield return null;
@@ -795,6 +840,15 @@ public class AircraftControls : MonoBehaviour
 			yield return null;
 			this.Timon.transform.Rotate (0,2,0);
 			this.derecha = this.derecha-2;
+		}
+		if (this.derecha>0) {
+			yield return null;
+			this.Timon.transform.Rotate (0,2,0);
+			this.derecha = this.derecha-2;
+		}
+		if (this.derecha<0) {
+			this.Timon.transform.Rotate (0,this.derecha,0);
+			this.derecha = 0;
 		}
 	}
 	

@@ -12,7 +12,11 @@ public class GatlingGun : MonoBehaviour
 		if (Input.GetKey ("left shift")) {
 			this.BroadcastMessage ("FireMachinegun");
 		}
-		
+	}
+	
+	// The press and the release are read once per frame, as FixedUpdate may run zero or several
+	// times in a frame.
+	public virtual void Update() {
 		if (Input.GetKeyUp ("left shift")) {
 			this.GatlingA.Stop ();
 			this.GatlingB.Play ();

@@ -107,8 +107,11 @@ public class movimiento_superficies : MonoBehaviour
             {
                 // The wait sits inside the check, so a counter already at zero adds no delay.
                 yield return new WaitForSeconds(0.05f);
-                Elevadores.transform.Rotate(0, 2, 0);
-                arribaElev -= 2;
+                // Counted after the wait: an odd deflection ends with a 1-degree step, and a counter
+                // that another return has already cleared takes none.
+                int step = Mathf.Min(2, arribaElev);
+                Elevadores.transform.Rotate(0, step, 0);
+                arribaElev -= step;
             }
         }
         for (int i = 0; i < 10; i++)
@@ -116,8 +119,9 @@ public class movimiento_superficies : MonoBehaviour
             if (abajoElev > 0)
             {
                 yield return new WaitForSeconds(0.05f);
-                Elevadores.transform.Rotate(0, -2, 0);
-                abajoElev -= 2;
+                int step = Mathf.Min(2, abajoElev);
+                Elevadores.transform.Rotate(0, -step, 0);
+                abajoElev -= step;
             }
         }
     }
@@ -129,8 +133,9 @@ public class movimiento_superficies : MonoBehaviour
             if (abajoElev > 0)
             {
                 yield return new WaitForSeconds(0.05f);
-                Elevadores.transform.Rotate(0, -2, 0);
-                abajoElev -= 2;
+                int step = Mathf.Min(2, abajoElev);
+                Elevadores.transform.Rotate(0, -step, 0);
+                abajoElev -= step;
             }
         }
         for (int i = 0; i < 10; i++)
@@ -138,8 +143,9 @@ public class movimiento_superficies : MonoBehaviour
             if (arribaElev > 0)
             {
                 yield return new WaitForSeconds(0.05f);
-                Elevadores.transform.Rotate(0, 2, 0);
-                arribaElev -= 2;
+                int step = Mathf.Min(2, arribaElev);
+                Elevadores.transform.Rotate(0, step, 0);
+                arribaElev -= step;
             }
         }
     }
@@ -151,9 +157,10 @@ public class movimiento_superficies : MonoBehaviour
             if (izquierdaAler > 0)
             {
                 yield return new WaitForSeconds(0.05f);
-                FlapRight.transform.Rotate(0, 2, 0);
-                FlapLeft.transform.Rotate(0, -2, 0);
-                izquierdaAler -= 2;
+                int step = Mathf.Min(2, izquierdaAler);
+                FlapRight.transform.Rotate(0, step, 0);
+                FlapLeft.transform.Rotate(0, -step, 0);
+                izquierdaAler -= step;
             }
         }
         for (int i = 0; i < 10; i++)
@@ -161,9 +168,10 @@ public class movimiento_superficies : MonoBehaviour
             if (derechaAler > 0)
             {
                 yield return new WaitForSeconds(0.05f);
-                FlapRight.transform.Rotate(0, -2, 0);
-                FlapLeft.transform.Rotate(0, 2, 0);
-                derechaAler -= 2;
+                int step = Mathf.Min(2, derechaAler);
+                FlapRight.transform.Rotate(0, -step, 0);
+                FlapLeft.transform.Rotate(0, step, 0);
+                derechaAler -= step;
             }
         }
     }
@@ -175,9 +183,10 @@ public class movimiento_superficies : MonoBehaviour
             if (derechaAler > 0)
             {
                 yield return new WaitForSeconds(0.05f);
-                FlapRight.transform.Rotate(0, -2, 0);
-                FlapLeft.transform.Rotate(0, 2, 0);
-                derechaAler -= 2;
+                int step = Mathf.Min(2, derechaAler);
+                FlapRight.transform.Rotate(0, -step, 0);
+                FlapLeft.transform.Rotate(0, step, 0);
+                derechaAler -= step;
             }
         }
         for (int i = 0; i < 10; i++)
@@ -185,9 +194,10 @@ public class movimiento_superficies : MonoBehaviour
             if (izquierdaAler > 0)
             {
                 yield return new WaitForSeconds(0.05f);
-                FlapRight.transform.Rotate(0, 2, 0);
-                FlapLeft.transform.Rotate(0, -2, 0);
-                izquierdaAler -= 2;
+                int step = Mathf.Min(2, izquierdaAler);
+                FlapRight.transform.Rotate(0, step, 0);
+                FlapLeft.transform.Rotate(0, -step, 0);
+                izquierdaAler -= step;
             }
         }
     }
@@ -202,8 +212,9 @@ public class movimiento_superficies : MonoBehaviour
             if (derecha > 0)
             {
                 yield return new WaitForSeconds(0.05f);
-                Timon.transform.Rotate(0, 2, 0);
-                derecha -= 2;
+                int step = Mathf.Min(2, derecha);
+                Timon.transform.Rotate(0, step, 0);
+                derecha -= step;
             }
         }
         for (int i = 0; i < 10; i++)
@@ -211,8 +222,9 @@ public class movimiento_superficies : MonoBehaviour
             if (izquierda > 0)
             {
                 yield return new WaitForSeconds(0.05f);
-                Timon.transform.Rotate(0, -2, 0);
-                izquierda -= 2;
+                int step = Mathf.Min(2, izquierda);
+                Timon.transform.Rotate(0, -step, 0);
+                izquierda -= step;
             }
         }
     }
@@ -224,8 +236,9 @@ public class movimiento_superficies : MonoBehaviour
             if (izquierda > 0)
             {
                 yield return new WaitForSeconds(0.05f);
-                Timon.transform.Rotate(0, -2, 0);
-                izquierda -= 2;
+                int step = Mathf.Min(2, izquierda);
+                Timon.transform.Rotate(0, -step, 0);
+                izquierda -= step;
             }
         }
         for (int i = 0; i < 10; i++)
@@ -233,8 +246,9 @@ public class movimiento_superficies : MonoBehaviour
             if (derecha > 0)
             {
                 yield return new WaitForSeconds(0.05f);
-                Timon.transform.Rotate(0, 2, 0);
-                derecha -= 2;
+                int step = Mathf.Min(2, derecha);
+                Timon.transform.Rotate(0, step, 0);
+                derecha -= step;
             }
         }
     }

@@ -131,8 +131,11 @@ public class movimiento_superficies2timonesV1 : MonoBehaviour
                 // Waits one frame before each step, so the return is spread over frames instead of
                 // happening at once.
                 yield return null;
-                Elevadores.transform.Rotate(2, 0, 0);
-                arribaElev -= 2;
+                // Counted after the wait: an odd deflection ends with a 1-degree step, and a counter
+                // that another return has already cleared takes none.
+                int step = Mathf.Min(2, arribaElev);
+                Elevadores.transform.Rotate(step, 0, 0);
+                arribaElev -= step;
             }
         }
         for (int i = 0; i < 10; i++)
@@ -140,8 +143,9 @@ public class movimiento_superficies2timonesV1 : MonoBehaviour
             if (abajoElev > 0)
             {
                 yield return null;
-                Elevadores.transform.Rotate(-2, 0, 0);
-                abajoElev -= 2;
+                int step = Mathf.Min(2, abajoElev);
+                Elevadores.transform.Rotate(-step, 0, 0);
+                abajoElev -= step;
             }
         }
     }
@@ -156,8 +160,9 @@ public class movimiento_superficies2timonesV1 : MonoBehaviour
             if (abajoElev > 0)
             {
                 yield return null;
-                Elevadores.transform.Rotate(-2, 0, 0);
-                abajoElev -= 2;
+                int step = Mathf.Min(2, abajoElev);
+                Elevadores.transform.Rotate(-step, 0, 0);
+                abajoElev -= step;
             }
         }
         for (int i = 0; i < 10; i++)
@@ -165,8 +170,9 @@ public class movimiento_superficies2timonesV1 : MonoBehaviour
             if (arribaElev > 0)
             {
                 yield return null;
-                Elevadores.transform.Rotate(2, 0, 0);
-                arribaElev -= 2;
+                int step = Mathf.Min(2, arribaElev);
+                Elevadores.transform.Rotate(step, 0, 0);
+                arribaElev -= step;
             }
         }
     }
@@ -182,9 +188,10 @@ public class movimiento_superficies2timonesV1 : MonoBehaviour
             if (izquierdaAler > 0)
             {
                 yield return null;
-                FlapRight.transform.Rotate(2, 0, 0);
-                FlapLeft.transform.Rotate(-2, 0, 0);
-                izquierdaAler -= 2;
+                int step = Mathf.Min(2, izquierdaAler);
+                FlapRight.transform.Rotate(step, 0, 0);
+                FlapLeft.transform.Rotate(-step, 0, 0);
+                izquierdaAler -= step;
             }
         }
         for (int i = 0; i < 10; i++)
@@ -192,9 +199,10 @@ public class movimiento_superficies2timonesV1 : MonoBehaviour
             if (derechaAler > 0)
             {
                 yield return null;
-                FlapRight.transform.Rotate(-2, 0, 0);
-                FlapLeft.transform.Rotate(2, 0, 0);
-                derechaAler -= 2;
+                int step = Mathf.Min(2, derechaAler);
+                FlapRight.transform.Rotate(-step, 0, 0);
+                FlapLeft.transform.Rotate(step, 0, 0);
+                derechaAler -= step;
             }
         }
     }
@@ -206,9 +214,10 @@ public class movimiento_superficies2timonesV1 : MonoBehaviour
             if (derechaAler > 0)
             {
                 yield return null;
-                FlapRight.transform.Rotate(-2, 0, 0);
-                FlapLeft.transform.Rotate(2, 0, 0);
-                derechaAler -= 2;
+                int step = Mathf.Min(2, derechaAler);
+                FlapRight.transform.Rotate(-step, 0, 0);
+                FlapLeft.transform.Rotate(step, 0, 0);
+                derechaAler -= step;
             }
         }
         for (int i = 0; i < 10; i++)
@@ -216,9 +225,10 @@ public class movimiento_superficies2timonesV1 : MonoBehaviour
             if (izquierdaAler > 0)
             {
                 yield return null;
-                FlapRight.transform.Rotate(2, 0, 0);
-                FlapLeft.transform.Rotate(-2, 0, 0);
-                izquierdaAler -= 2;
+                int step = Mathf.Min(2, izquierdaAler);
+                FlapRight.transform.Rotate(step, 0, 0);
+                FlapLeft.transform.Rotate(-step, 0, 0);
+                izquierdaAler -= step;
             }
         }
     }
@@ -233,9 +243,10 @@ public class movimiento_superficies2timonesV1 : MonoBehaviour
             if (derecha > 0)
             {
                 yield return null;
-                TimonIzquierdo.transform.Rotate(2, 0, 0);
-                TimonDerecho.transform.Rotate(2, 0, 0);
-                derecha -= 2;
+                int step = Mathf.Min(2, derecha);
+                TimonIzquierdo.transform.Rotate(step, 0, 0);
+                TimonDerecho.transform.Rotate(step, 0, 0);
+                derecha -= step;
             }
         }
         for (int i = 0; i < 10; i++)
@@ -243,9 +254,10 @@ public class movimiento_superficies2timonesV1 : MonoBehaviour
             if (izquierda > 0)
             {
                 yield return null;
-                TimonIzquierdo.transform.Rotate(-2, 0, 0);
-                TimonDerecho.transform.Rotate(-2, 0, 0);
-                izquierda -= 2;
+                int step = Mathf.Min(2, izquierda);
+                TimonIzquierdo.transform.Rotate(-step, 0, 0);
+                TimonDerecho.transform.Rotate(-step, 0, 0);
+                izquierda -= step;
             }
         }
     }
@@ -257,9 +269,10 @@ public class movimiento_superficies2timonesV1 : MonoBehaviour
             if (izquierda > 0)
             {
                 yield return null;
-                TimonIzquierdo.transform.Rotate(-2, 0, 0);
-                TimonDerecho.transform.Rotate(-2, 0, 0);
-                izquierda -= 2;
+                int step = Mathf.Min(2, izquierda);
+                TimonIzquierdo.transform.Rotate(-step, 0, 0);
+                TimonDerecho.transform.Rotate(-step, 0, 0);
+                izquierda -= step;
             }
         }
         for (int i = 0; i < 10; i++)
@@ -267,9 +280,10 @@ public class movimiento_superficies2timonesV1 : MonoBehaviour
             if (derecha > 0)
             {
                 yield return null;
-                TimonIzquierdo.transform.Rotate(2, 0, 0);
-                TimonDerecho.transform.Rotate(2, 0, 0);
-                derecha -= 2;
+                int step = Mathf.Min(2, derecha);
+                TimonIzquierdo.transform.Rotate(step, 0, 0);
+                TimonDerecho.transform.Rotate(step, 0, 0);
+                derecha -= step;
             }
         }
     }

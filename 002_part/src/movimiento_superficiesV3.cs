@@ -152,6 +152,12 @@ public class movimiento_superficiesV3 : MonoBehaviour {
 		Elevadores.transform.Rotate(0, -2, 0);
 		abajoElev -=2;
 	}
+	// An odd deflection ends one degree past neutral, and so does a second return run on the
+	// same counter: the overshoot is turned back at once.
+	if(abajoElev < 0){
+		Elevadores.transform.Rotate(0, -abajoElev, 0);
+		abajoElev = 0;
+	}
 
 	// Runs only after the abajoElev steps above. A surface moved both ways returns in one
 	// direction and then the other, taking up to about one second in all.
@@ -204,6 +210,10 @@ public class movimiento_superficiesV3 : MonoBehaviour {
 		yield return new WaitForSeconds (.05f);
 		Elevadores.transform.Rotate(0, 2, 0);
 		arribaElev -=2;
+	}
+	if(arribaElev < 0){
+		Elevadores.transform.Rotate(0, arribaElev, 0);
+		arribaElev = 0;
 	}
 	}
 
@@ -263,6 +273,10 @@ public class movimiento_superficiesV3 : MonoBehaviour {
 		Elevadores.transform.Rotate(0, -2, 0);
 		abajoElev -=2;
 	}
+	if(abajoElev < 0){
+		Elevadores.transform.Rotate(0, -abajoElev, 0);
+		abajoElev = 0;
+	}
 	
 	
 	if(arribaElev > 0){
@@ -314,6 +328,10 @@ public class movimiento_superficiesV3 : MonoBehaviour {
 		yield return new WaitForSeconds (.05f);
 		Elevadores.transform.Rotate(0, 2, 0);
 		arribaElev -=2;
+	}
+	if(arribaElev < 0){
+		Elevadores.transform.Rotate(0, arribaElev, 0);
+		arribaElev = 0;
 	}
 	
 	}
@@ -383,6 +401,11 @@ public class movimiento_superficiesV3 : MonoBehaviour {
 		FlapLeft.transform.Rotate(0, -2, 0);
 		izquierdaAler-=2;
 	}
+	if(izquierdaAler < 0){
+		FlapRight.transform.Rotate(0, izquierdaAler, 0);
+		FlapLeft.transform.Rotate(0, -izquierdaAler, 0);
+		izquierdaAler = 0;
+	}
 	// Starts only when the izquierdaAler steps above are done, so this half waits up to half a
 	// second behind them.
 	if(derechaAler > 0){
@@ -444,6 +467,11 @@ public class movimiento_superficiesV3 : MonoBehaviour {
 		FlapRight.transform.Rotate(0, -2, 0);
 		FlapLeft.transform.Rotate(0, 2, 0);
 		derechaAler-=2;
+	}
+	if(derechaAler < 0){
+		FlapRight.transform.Rotate(0, -derechaAler, 0);
+		FlapLeft.transform.Rotate(0, derechaAler, 0);
+		derechaAler = 0;
 	}
 	}
 	//left
@@ -511,11 +539,10 @@ public class movimiento_superficiesV3 : MonoBehaviour {
 		FlapLeft.transform.Rotate(0, -2, 0);
 		izquierdaAler-=2;
 	}
-	if(derechaAler > 0){
-		yield return new WaitForSeconds (.05f);
-		FlapRight.transform.Rotate(0, -2, 0);
-		FlapLeft.transform.Rotate(0, 2, 0);
-		derechaAler-=2;
+	if(izquierdaAler < 0){
+		FlapRight.transform.Rotate(0, izquierdaAler, 0);
+		FlapLeft.transform.Rotate(0, -izquierdaAler, 0);
+		izquierdaAler = 0;
 	}
 	if(derechaAler > 0){
 		yield return new WaitForSeconds (.05f);
@@ -570,6 +597,17 @@ public class movimiento_superficiesV3 : MonoBehaviour {
 		FlapRight.transform.Rotate(0, -2, 0);
 		FlapLeft.transform.Rotate(0, 2, 0);
 		derechaAler-=2;
+	}
+	if(derechaAler > 0){
+		yield return new WaitForSeconds (.05f);
+		FlapRight.transform.Rotate(0, -2, 0);
+		FlapLeft.transform.Rotate(0, 2, 0);
+		derechaAler-=2;
+	}
+	if(derechaAler < 0){
+		FlapRight.transform.Rotate(0, -derechaAler, 0);
+		FlapLeft.transform.Rotate(0, derechaAler, 0);
+		derechaAler = 0;
 	}
 	}
 	//q
@@ -627,6 +665,10 @@ public class movimiento_superficiesV3 : MonoBehaviour {
 		Timon.transform.Rotate(0, 2, 0);
 		derecha-=2;
 	}
+	if(derecha < 0){
+		Timon.transform.Rotate(0, derecha, 0);
+		derecha = 0;
+	}
 
 	// Reached only after up to ten derecha steps, so a rudder moved both ways can take about one
 	// second to settle.
@@ -679,6 +721,10 @@ public class movimiento_superficiesV3 : MonoBehaviour {
 		yield return new WaitForSeconds (.05f);
 		Timon.transform.Rotate(0, -2, 0);
 		izquierda-=2;
+	}
+	if(izquierda < 0){
+		Timon.transform.Rotate(0, -izquierda, 0);
+		izquierda = 0;
 	}
 	}
 	//E
@@ -736,6 +782,10 @@ public class movimiento_superficiesV3 : MonoBehaviour {
 		Timon.transform.Rotate(0, 2, 0);
 		derecha-=2;
 	}
+	if(derecha < 0){
+		Timon.transform.Rotate(0, derecha, 0);
+		derecha = 0;
+	}
 
 	if(izquierda > 0){
 		yield return new WaitForSeconds (.05f);
@@ -786,6 +836,10 @@ public class movimiento_superficiesV3 : MonoBehaviour {
 		yield return new WaitForSeconds (.05f);
 		Timon.transform.Rotate(0, -2, 0);
 		izquierda-=2;
+	}
+	if(izquierda < 0){
+		Timon.transform.Rotate(0, -izquierda, 0);
+		izquierda = 0;
 	}
 	}	
 }

@@ -113,14 +113,18 @@ public class movimiento_superficiesV4 : MonoBehaviour
                 // Yielding before each step spreads the return over frames instead of snapping
                 // back at once.
                 yield return null;
-                this.Elevadores.transform.Rotate(0, 2, 0);
-                arribaElev -= 2;
+                // Counted after the wait: an odd deflection ends with a 1-degree step, and a counter
+                // that another return has already cleared takes none.
+                int step = Mathf.Min(2, arribaElev);
+                this.Elevadores.transform.Rotate(0, step, 0);
+                arribaElev -= step;
             }
             for (int i = 0; i < 10 && this.abajoElev > 0; i++)
             {
                 yield return null;
-                this.Elevadores.transform.Rotate(0, -2, 0);
-                abajoElev -= 2;
+                int step = Mathf.Min(2, abajoElev);
+                this.Elevadores.transform.Rotate(0, -step, 0);
+                abajoElev -= step;
             }
         }
         #pragma warning restore 219, 168
@@ -133,14 +137,16 @@ public class movimiento_superficiesV4 : MonoBehaviour
             for (int i = 0; i < 10 && this.abajoElev > 0; i++)
             {
                 yield return null;
-                this.Elevadores.transform.Rotate(0, -2, 0);
-                abajoElev -= 2;
+                int step = Mathf.Min(2, abajoElev);
+                this.Elevadores.transform.Rotate(0, -step, 0);
+                abajoElev -= step;
             }
             for (int i = 0; i < 10 && this.arribaElev > 0; i++)
             {
                 yield return null;
-                this.Elevadores.transform.Rotate(0, 2, 0);
-                arribaElev -= 2;
+                int step = Mathf.Min(2, arribaElev);
+                this.Elevadores.transform.Rotate(0, step, 0);
+                arribaElev -= step;
             }
         }
         #pragma warning restore 219, 168
@@ -153,16 +159,18 @@ public class movimiento_superficiesV4 : MonoBehaviour
             for (int i = 0; i < 10 && this.izquierdaAler > 0; i++)
             {
                 yield return null;
-                this.FlapRight.transform.Rotate(0, 2, 0);
-                this.FlapLeft.transform.Rotate(0, -2, 0);
-                izquierdaAler -= 2;
+                int step = Mathf.Min(2, izquierdaAler);
+                this.FlapRight.transform.Rotate(0, step, 0);
+                this.FlapLeft.transform.Rotate(0, -step, 0);
+                izquierdaAler -= step;
             }
             for (int i = 0; i < 10 && this.derechaAler > 0; i++)
             {
                 yield return null;
-                this.FlapRight.transform.Rotate(0, -2, 0);
-                this.FlapLeft.transform.Rotate(0, 2, 0);
-                derechaAler -= 2;
+                int step = Mathf.Min(2, derechaAler);
+                this.FlapRight.transform.Rotate(0, -step, 0);
+                this.FlapLeft.transform.Rotate(0, step, 0);
+                derechaAler -= step;
             }
         }
         #pragma warning restore 219, 168
@@ -172,19 +180,21 @@ public class movimiento_superficiesV4 : MonoBehaviour
     {
         #pragma warning disable 219, 168
         {
-            for (int i = 0; i < 8 && this.derechaAler > 0; i++)
+            for (int i = 0; i < 10 && this.derechaAler > 0; i++)
             {
                 yield return null;
-                this.FlapRight.transform.Rotate(0, -2, 0);
-                this.FlapLeft.transform.Rotate(0, 2, 0);
-                derechaAler -= 2;
+                int step = Mathf.Min(2, derechaAler);
+                this.FlapRight.transform.Rotate(0, -step, 0);
+                this.FlapLeft.transform.Rotate(0, step, 0);
+                derechaAler -= step;
             }
             for (int i = 0; i < 10 && this.izquierdaAler > 0; i++)
             {
                 yield return null;
-                this.FlapRight.transform.Rotate(0, 2, 0);
-                this.FlapLeft.transform.Rotate(0, -2, 0);
-                izquierdaAler -= 2;
+                int step = Mathf.Min(2, izquierdaAler);
+                this.FlapRight.transform.Rotate(0, step, 0);
+                this.FlapLeft.transform.Rotate(0, -step, 0);
+                izquierdaAler -= step;
             }
         }
         #pragma warning restore 219, 168
@@ -201,14 +211,16 @@ public class movimiento_superficiesV4 : MonoBehaviour
             for (int i = 0; i < 10 && this.derecha > 0; i++)
             {
                 yield return null;
-                this.Timon.transform.Rotate(0, 2, 0);
-                derecha -= 2;
+                int step = Mathf.Min(2, derecha);
+                this.Timon.transform.Rotate(0, step, 0);
+                derecha -= step;
             }
             for (int i = 0; i < 10 && this.izquierda > 0; i++)
             {
                 yield return null;
-                this.Timon.transform.Rotate(0, -2, 0);
-                izquierda -= 2;
+                int step = Mathf.Min(2, izquierda);
+                this.Timon.transform.Rotate(0, -step, 0);
+                izquierda -= step;
             }
         }
         #pragma warning restore 219, 168
@@ -221,14 +233,16 @@ public class movimiento_superficiesV4 : MonoBehaviour
             for (int i = 0; i < 10 && this.izquierda > 0; i++)
             {
                 yield return null;
-                this.Timon.transform.Rotate(0, -2, 0);
-                izquierda -= 2;
+                int step = Mathf.Min(2, izquierda);
+                this.Timon.transform.Rotate(0, -step, 0);
+                izquierda -= step;
             }
             for (int i = 0; i < 10 && this.derecha > 0; i++)
             {
                 yield return null;
-                this.Timon.transform.Rotate(0, 2, 0);
-                derecha -= 2;
+                int step = Mathf.Min(2, derecha);
+                this.Timon.transform.Rotate(0, step, 0);
+                derecha -= step;
             }
         }
         #pragma warning restore 219, 168
