@@ -210,9 +210,8 @@ public class AI_JFly_F16Std : MonoBehaviour
 					}	
 
 
-					// GetKey is true every fixed step while held, so holding pause flips kinematic
-					// on and off each step.
-					if (Input.GetKey("pause")){
+					// Each press of pause flips kinematic once, however long it is held.
+					if (Input.GetKeyDown("pause")){
 							if (!GetComponent<Rigidbody>().isKinematic) {
 								GetComponent<Rigidbody>().isKinematic = true;
 							}
@@ -246,8 +245,8 @@ public class AI_JFly_F16Std : MonoBehaviour
 					
 					GetComponent<Rigidbody>().AddForceAtPosition(transform.rotation * new Vector3(0f, vector.z * vector.z * Lift(pitch, -roll, brk), 0f), GetComponent<Rigidbody>().worldCenterOfMass + transform.up * 0f + transform.forward * 0f + transform.right * 1f);
 					GetComponent<Rigidbody>().AddForceAtPosition(transform.rotation * new Vector3(0f, vector.z * vector.z * Lift2(pitch, roll, brk), 0f), GetComponent<Rigidbody>().worldCenterOfMass + transform.up * 0f + transform.forward * -2.5f);
-					// Drag is split: half at the centre of mass, half one unit behind it, which
-					// turns the nose into the airflow like a tail fin.
+					// Drag acts twice: half of it at the centre of mass and the whole of it one unit
+					// behind, which turns the nose into the airflow like a tail fin.
 					GetComponent<Rigidbody>().AddRelativeForce(-a / 2f);
 					GetComponent<Rigidbody>().AddForceAtPosition(transform.rotation * -a, GetComponent<Rigidbody>().worldCenterOfMass + transform.forward * -1f);
 					GetComponent<Rigidbody>().AddRelativeForce(force);

@@ -81,7 +81,7 @@ public class Bombs_SP : MonoBehaviour
         {
             // Damage falls off linearly with the distance from the blast, as a rocket's does.
             float distance = (location - hitCollider.transform.position).magnitude;
-            float distancePercentage = 1 - (distance / radius);
+            float distancePercentage = Mathf.Max(0, 1 - (distance / radius));
             hitCollider.SendMessage("ApplyDamage", damage * distancePercentage, SendMessageOptions.DontRequireReceiver);
         }
     }

@@ -122,7 +122,7 @@ public class FlightArcadeControl : MonoBehaviour
             //	YAW RIGHT
             if (Input.GetKey("e"))
             {
-                transform.Rotate(Vector3.up * Time.fixedDeltaTime * sensTimonE);
+                transform.Rotate(Vector3.up * Time.fixedDeltaTime * sensTimonE, Space.World);
 
                 yaw = sensTimonE;
             }

@@ -47,6 +47,8 @@ public class GhostVector : MonoBehaviour {
 			}
 			return;
 		}
+		// An Aircraft set before play is seeded on the first frame.
+		if (!Initialized) Init();
 		HorizontalDir = Aircraft.forward;
 		HorizontalDir.Normalize();
 		HorizontalPoint = Aircraft.position + HorizontalDir*Distance;

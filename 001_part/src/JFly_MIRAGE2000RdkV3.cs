@@ -78,6 +78,23 @@ public class JFly_MIRAGE2000RdkV3 : MonoBehaviour
 		return ((brk)?(liftBrkConst):(liftConst)) * (pitch - 0.36f) ;
 	}
 	
+	// Key presses and releases are read once per frame here, as FixedUpdate may run zero or
+	// several times in a frame.
+	void Update()
+	{
+		if( Input.GetKeyDown( "," ) )
+		{
+			mouseSteer = !mouseSteer;
+			Cursor.visible = !mouseSteer;
+		}
+		
+		if(Input.GetKeyDown("w")) {throttle = 1; Afterburner *= Afterburner_val; }
+		if(Input.GetKeyUp("w")) {Afterburner = Afterburner_nor; }
+		
+		if(Input.GetKeyDown("s")) {Afterburner = Afterburner_nor; }
+		if(Input.GetKeyUp("s")) {throttle = 1; Afterburner = Afterburner_nor; }
+	}
+	
 	void FixedUpdate()
 	{
 		positiony = transform.position.y;
@@ -92,13 +109,6 @@ public class JFly_MIRAGE2000RdkV3 : MonoBehaviour
 			power = power_On;
 		}
 		
-		// Input is read in FixedUpdate, so a key press that falls between physics steps can be
-		// missed.
-		if( Input.GetKeyDown( "," ) )
-		{
-			mouseSteer = !mouseSteer;
-			Cursor.visible = !mouseSteer;
-		}
 		if( mouseSteer )
 		{
 			// In mouse mode roll and pitch accumulate and are held within -1 to 1; in key mode
@@ -117,13 +127,7 @@ public class JFly_MIRAGE2000RdkV3 : MonoBehaviour
 		if(Input.GetKey("q")) transform.Rotate( Vector3.up * Time.fixedDeltaTime * sensTimonW);
 		if(Input.GetKey("e")) transform.Rotate( Vector3.up * Time.fixedDeltaTime * sensTimonE);
 		
-		if(Input.GetKeyDown("w")) {throttle = 1; Afterburner *= Afterburner_val; }
-		if(Input.GetKeyUp("w")) {Afterburner = Afterburner_nor; }
-		
-		if(Input.GetKeyDown("s")) {Afterburner = Afterburner_nor; }
-		if(Input.GetKeyUp("s")) {throttle = 1; Afterburner = Afterburner_nor; }
-		
-		// Every throttle change above is either 1 or clamped here, so throttle always stays
+		// Every throttle change is either 1 or clamped here, so throttle always stays
 		// between 0 and 1.
 		throttle = Mathf.Clamp( throttle, 0f, 1f );
 		v = ( Quaternion.Inverse( transform.rotation ) * GetComponent<Rigidbody>().velocity )*1.1f;

@@ -77,11 +77,11 @@ public class ReticleSystem2 : MonoBehaviour {
 		void DrawReticles() {
 				ObjectsInRage = 0;
 	
-					// A destroyed enemy or one without ReticleState ends the whole pass, so later
-					// enemies get no reticle this OnGUI call.
+					// A destroyed enemy or one without ReticleState is skipped; the others still get
+					// their reticles.
 					foreach(GameObject enemy in Enemies) {
 						if(enemy == null){
-								return;	
+								continue;	
 						}
 						
 						Vector3 pos = enemy.transform.position;
@@ -104,7 +104,7 @@ public class ReticleSystem2 : MonoBehaviour {
 										ReticleState RecState = enemy.GetComponent<ReticleState>();
 	
 										if(!RecState){
-												return;
+												continue;
 										}
 
 										Texture temporalTexture = NormalLocker;
@@ -187,11 +187,10 @@ public class ReticleSystem2 : MonoBehaviour {
 					// to stop following.
 					if(isOutOfWindow(Target.position)){
 							
-						if(!TargetReticleState){
-							return;
+						if(TargetReticleState){
+							TargetReticleState.SetState(0);
 						}
 								
-							TargetReticleState.SetState(0);
 							Target = null;
 							
 							if(EnemyCamera){ 
@@ -265,11 +264,10 @@ public class ReticleSystem2 : MonoBehaviour {
 						if(isOutOfWindow(Target.position)){ 
 		
 						
-								if(!TargetReticleState){
-										return null;
+								if(TargetReticleState){
+										TargetReticleState.SetState(0);
 								}
 							
-							TargetReticleState.SetState(0);
 							Target = null;
 								
 							if(EnemyCamera && EnemyCamera.activeSelf){ 

@@ -68,8 +68,8 @@ public class Rocket_SP : MonoBehaviour {
 		foreach (Collider h in _objects) {
 			float distance = (location - h.transform.position).magnitude;
 			// Damage falls off linearly: at half the radius it is half of 200, that is 100. A
-			// collider whose centre lies past the radius gets negative damage.
-			float distancePercentage = 1 - (distance/radius);
+			// collider whose centre lies past the radius gets none.
+			float distancePercentage = Mathf.Max(0, 1 - (distance/radius));
 			h.SendMessage("ApplyDamage", damage*distancePercentage, SendMessageOptions.DontRequireReceiver);
 		}
 	}

@@ -6,13 +6,13 @@ public class TouchToMouse : MonoBehaviour
 	// Update is called once per frame
 	void Update () 
 	{
-		//gets the ray from the main camera at the mouse position
-		Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
-
 		// Each touch only fires on its Began phase, so a held finger sends OnMouseDown once rather
 		// than every frame.
 		foreach (Touch touch in Input.touches)
 		{
+			//gets the ray from the main camera at the touch position
+			Ray ray = Camera.main.ScreenPointToRay(touch.position);
+
 			//Uses physics.raycast to target what exactly is hit
 			RaycastHit hit;
 

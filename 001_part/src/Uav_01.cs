@@ -155,6 +155,7 @@ public class Uav_01: MonoBehaviour {
 				}
 
 				//Right side sensor
+				Pos += transform.right * frontSensorSideDist * 2;
 				if (Physics.Raycast (Pos, transform.right, out hit, sidewaySensorLength)) {
 						if(hit.transform.tag != "Terrain")
 						{
@@ -165,6 +166,7 @@ public class Uav_01: MonoBehaviour {
 				}
 
 				//Left side sensor
+				Pos -= transform.right * frontSensorSideDist * 2;
 				if (Physics.Raycast (Pos, -transform.right, out hit, sidewaySensorLength)) {
 						if(hit.transform.tag != "Terrain")
 						{
