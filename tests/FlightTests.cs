@@ -6,19 +6,22 @@ using Xunit;
 // J1 to J4: the flight models.
 public class FlightTests : SceneTest
 {
-	static FlyScript Jet(Vector3 velocity)
+	// A jet of 1000 kg without the engine's gravity (its script adds its own weight), at a height.
+	static T Plane<T>(Vector3 velocity, float height) where T : Component
 	{
-		GameObject go = Inactive("Jet");
+		GameObject go = Inactive(typeof(T).Name);
 		go.AddComponent<SphereCollider>();
 		Rigidbody body = go.AddComponent<Rigidbody>();
 		body.mass = 1000f;
 		body.useGravity = false;
 		body.velocity = velocity;
-		FlyScript fly = go.AddComponent<FlyScript>();
-		go.transform.position = new Vector3(0, 1000, 0);
+		T plane = go.AddComponent<T>();
+		go.transform.position = new Vector3(0, height, 0);
 		go.SetActive(true);
-		return fly;
+		return plane;
 	}
+
+	static FlyScript Jet(Vector3 velocity) { return Plane<FlyScript>(velocity, 1000f); }
 
 	[Fact]
 	public void HoldingWRaisesTheSpeedThatJetGuiDraws()
@@ -87,26 +90,11 @@ public class FlightTests : SceneTest
 		Assert.True(fly.mouseSteer);
 	}
 
-	static JFly_MIRAGE2000RdkV3 Mirage(Vector3 velocity)
-	{
-		GameObject go = Inactive("Mirage");
-		go.AddComponent<SphereCollider>();
-		Rigidbody body = go.AddComponent<Rigidbody>();
-		body.mass = 1000f;
-		body.useGravity = false;
-		body.velocity = velocity;
-		JFly_MIRAGE2000RdkV3 mirage = go.AddComponent<JFly_MIRAGE2000RdkV3>();
-		go.transform.position = new Vector3(0, 500, 0);
-		go.SetActive(true);
-		return mirage;
-	}
-
 	[Fact]
 	public void HoldingSBrakesBothJetsEveryStep()
 	{
 		Rigidbody jet = Jet(new Vector3(0, 0, 100)).GetComponent<Rigidbody>();
-		Rigidbody mirage = Mirage(new Vector3(0, 0, 100)).GetComponent<Rigidbody>();
-		mirage.transform.position = new Vector3(2000, 500, 0);
+		Rigidbody mirage = Plane<JFly_MIRAGE2000RdkV3>(new Vector3(0, 0, 100), 500f).GetComponent<Rigidbody>();
 		System.Func<Rigidbody, float> forward = body => (Quaternion.Inverse(body.transform.rotation) * body.velocity).z;
 		Host.Press("s");
 		Host.Run(0.2f);
@@ -130,7 +118,7 @@ public class FlightTests : SceneTest
 	[Fact]
 	public void MirageDrawsItsSpeedAndAltitudeAndClampsMouseRollAndPitch()
 	{
-		JFly_MIRAGE2000RdkV3 mirage = Mirage(Vector3.zero);
+		JFly_MIRAGE2000RdkV3 mirage = Plane<JFly_MIRAGE2000RdkV3>(Vector3.zero, 500f);
 		Rigidbody body = mirage.GetComponent<Rigidbody>();
 		Host.Press("w");
 		Host.Run(2f);

@@ -131,6 +131,18 @@ public class BomberTests : SceneTest
 		return prefab;
 	}
 
+	static BombManager Bombs(int count, GameObject afterExplosion)
+	{
+		GameObject go = Inactive("BombManager");
+		go.AddComponent<AudioSource>();
+		BombManager bombs = go.AddComponent<BombManager>();
+		bombs.BombNumber = new GameObject("Count").AddComponent<UnityEngine.UI.Text>();
+		bombs.bombNumber = count;
+		bombs.BombPref = BombPrefab(afterExplosion);
+		go.SetActive(true);
+		return bombs;
+	}
+
 	[Fact]
 	public void PaidBombIsPlacedUnderThePointerAndKillsWhatLiesInItsRadius()
 	{
@@ -139,14 +151,7 @@ public class BomberTests : SceneTest
 		Camera camera = MainCamera();
 		camera.transform.position = new Vector3(0, 20, 0);
 		camera.transform.rotation = Quaternion.Euler(90, 0, 0);
-		GameObject after = Host.Prefab("Smoke");
-		GameObject go = Inactive("BombManager");
-		go.AddComponent<AudioSource>();
-		BombManager bombs = go.AddComponent<BombManager>();
-		bombs.BombNumber = new GameObject("Count").AddComponent<UnityEngine.UI.Text>();
-		bombs.bombNumber = 1;
-		bombs.BombPref = BombPrefab(after);
-		go.SetActive(true);
+		BombManager bombs = Bombs(1, Host.Prefab("Smoke"));
 		Host.Step(0.02f);
 		Assert.Equal("X1", bombs.BombNumber.text);
 
@@ -186,12 +191,7 @@ public class BomberTests : SceneTest
 	{
 		new GameObject("GameManager").AddComponent<GameManager>();
 		MainCamera().transform.rotation = Quaternion.Euler(90, 0, 0);
-		GameObject go = Inactive("BombManager");
-		BombManager bombs = go.AddComponent<BombManager>();
-		bombs.BombNumber = new GameObject("Count").AddComponent<UnityEngine.UI.Text>();
-		bombs.bombNumber = 2;
-		bombs.BombPref = BombPrefab(null);
-		go.SetActive(true);
+		BombManager bombs = Bombs(2, null);
 		Host.Step(0.02f);
 		bombs.Click();
 		bombs.Click();

@@ -232,7 +232,8 @@ public class EnemyShip : MonoBehaviour
 				{
 					// The push falls with distance: a ship 10 units away pushes nine times harder
 					// than one 90 units away.
-					_avoid -= (thisCar.transform.position - transform.position) / (thisCar.transform.position - transform.position).sqrMagnitude;
+					Vector3 offset = thisCar.transform.position - transform.position;
+					_avoid -= offset / offset.sqrMagnitude;
 				}
 			}
 		}
