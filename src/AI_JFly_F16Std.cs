@@ -46,7 +46,7 @@ public class AI_JFly_F16Std : MonoBehaviour
 
 	
 		private Vector3 gravity;
-		private AI_JFly_F16Std.WheelData[] wheels;
+		private WheelData[] wheels;
 		private bool accelerate;
 		private bool mouseSteer;
 
@@ -67,18 +67,18 @@ public class AI_JFly_F16Std : MonoBehaviour
 		/// Makes a child GameObject at the wheel's position to carry the collider, so the mesh
 		/// transform can move freely for suspension display.
 		/// </summary>
-		private AI_JFly_F16Std.WheelData SetWheelParams(Transform wheel, float maxSteer, float brakeTorque)
+		private WheelData SetWheelParams(Transform wheel, float maxSteer, float brakeTorque)
 		{
 				if (wheel == null)
 				{
 						// Fails at Start if any wheel Transform is not assigned.
 						throw new System.Exception("wheel not connected to script!");
 				}
-				AI_JFly_F16Std.WheelData wheelData = new AI_JFly_F16Std.WheelData();
+				WheelData wheelData = new WheelData();
 				GameObject gameObject = new GameObject("WheelCollider");
 				gameObject.transform.parent = base.transform;
 				gameObject.transform.position = wheel.position;
-				WheelCollider wheelCollider = (WheelCollider)gameObject.AddComponent(typeof(WheelCollider));
+				WheelCollider wheelCollider = gameObject.AddComponent<WheelCollider>();
 				wheelCollider.motorTorque = 0f;
 				wheelData.transform = wheel;
 				wheelData.go = gameObject;
@@ -89,7 +89,7 @@ public class AI_JFly_F16Std : MonoBehaviour
 				return wheelData;
 		}
 
-		private void UpdateWheelParams(AI_JFly_F16Std.WheelData w, float radius, float suspensionDistance)
+		private void UpdateWheelParams(WheelData w, float radius, float suspensionDistance)
 		{
 				WheelCollider col = w.col;
 				col.suspensionDistance = suspensionDistance;
@@ -119,7 +119,7 @@ public class AI_JFly_F16Std : MonoBehaviour
 				// Fixed inertia replaces the value Unity computes from the colliders; the previous
 				// value is only logged.
 				GetComponent<Rigidbody>().inertiaTensor = new Vector3(1000f, 4800f, 500f);
-				wheels = new AI_JFly_F16Std.WheelData[3];
+				wheels = new WheelData[3];
 				// Only the nose wheel steers (up to 15 degrees) and only the main wheels brake.
 				wheels[0] = SetWheelParams(frontWheel, 15f, 0f);
 				wheels[1] = SetWheelParams(leftWheel, 0f, brakeTorque);
@@ -132,7 +132,7 @@ public class AI_JFly_F16Std : MonoBehaviour
 		public  void HandleWheels(float steer, bool brake)
 		{
 				float deltaTime = Time.fixedDeltaTime;
-				foreach (AI_JFly_F16Std.WheelData wheelData in wheels)
+				foreach (WheelData wheelData in wheels)
 				{
 						WheelHit wheelHit;
 						WheelCollider col = wheelData.col;
@@ -225,7 +225,7 @@ public class AI_JFly_F16Std : MonoBehaviour
 							speedChange = 1;
 					}
 					// Throttle is clamped to 0 to 1 and rises by 0.01 per step while accelerating.
-					trottle = Mathf.Clamp(trottle + 0.01f * (float)speedChange, 0f, 1f);
+					trottle = Mathf.Clamp(trottle + 0.01f * speedChange, 0f, 1f);
 					// Velocity in the aircraft's local frame: z forward speed, y vertical speed.
 					Vector3 vector = Quaternion.Inverse(transform.rotation) * GetComponent<Rigidbody>().velocity;
 					// Moving backwards counts as braking, raising drag and lift constants.

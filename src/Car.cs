@@ -18,7 +18,7 @@ public class Car : MonoBehaviour {
 	{
 		int Lvl = PlayerPrefs.GetInt(UpgradeString);
 		// With Velocity 1, VelRate 0.1 and level 3, the speed is 1.3.
-		Velocity = MaxVelocity + (float)Lvl * VelRate;
+		Velocity = MaxVelocity + Lvl * VelRate;
 	}
 	
 	void  Update()

@@ -20,9 +20,7 @@ public class DS_Decals : Decals
 	/// </summary>
 	protected override DecalsMeshRenderer AddDecalsMeshRendererComponentToGameObject(GameObject a_GameObject)
 	{
-		DecalsMeshRenderer t_DecalsMeshRendererComponent = a_GameObject.AddComponent<DS_DecalsMeshRenderer>() as DS_DecalsMeshRenderer;
-
-		return t_DecalsMeshRendererComponent;
+		return a_GameObject.AddComponent<DS_DecalsMeshRenderer>();
 	}
 }
 
@@ -45,9 +43,7 @@ public class DS_SkinnedDecals : SkinnedDecals
 	/// </summary>
 	protected override SkinnedDecalsMeshRenderer AddSkinnedDecalsMeshRendererComponentToGameObject(GameObject a_GameObject)
 	{
-		SkinnedDecalsMeshRenderer t_SkinnedDecalsMeshRendererComponent = a_GameObject.AddComponent<DS_SkinnedDecalsMeshRenderer>() as DS_SkinnedDecalsMeshRenderer;
-
-		return t_SkinnedDecalsMeshRendererComponent;
+		return a_GameObject.AddComponent<DS_SkinnedDecalsMeshRenderer>();
 	}
 }
 

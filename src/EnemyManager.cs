@@ -57,7 +57,7 @@ public class EnemyManager : MonoBehaviour {
             GameObject enemyObj = Instantiate(enemyPrefab, SpawnPosition.position, Quaternion.identity) as GameObject;
             enemyObj.name = "Enemy_" + i;
             enemies.Add(enemyObj);
-            Enemy enemy = enemyObj.GetComponent(typeof(Enemy)) as Enemy;
+            Enemy enemy = enemyObj.GetComponent<Enemy>();
             enemy.Initialize();
         }
         if (EnemiesCreatedEvent != null)
@@ -72,7 +72,7 @@ public class EnemyManager : MonoBehaviour {
         GameObject enemyObj = Instantiate(enemyPrefab, SpawnPosition.position, Quaternion.identity) as GameObject;
         enemyObj.name = "Enemy_" + CurrentEnemyNum;
         enemies.Add(enemyObj);
-        Enemy enemy = enemyObj.GetComponent(typeof(Enemy)) as Enemy;
+        Enemy enemy = enemyObj.GetComponent<Enemy>();
         enemy.Initialize();
         
         CurrentEnemyNum++;

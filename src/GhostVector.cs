@@ -25,11 +25,9 @@ public class GhostVector : MonoBehaviour {
 		HorizontalDir.Normalize();
 		HorizontalPoint = Aircraft.position + HorizontalDir*Distance;
 		Vector3 pos = Camera.main.WorldToScreenPoint (HorizontalPoint);
-		float yPos = pos.y;
 		// WorldToScreenPoint counts y from the bottom, while GUI rects count from the top, so y is
 		// flipped.
-		yPos = Screen.height - yPos;
-		pos.y = yPos;
+		pos.y = Screen.height - pos.y;
 		SmoothPosition = pos;
 		Initialized = true;
 	}
@@ -56,9 +54,7 @@ public class GhostVector : MonoBehaviour {
 		
 		
 		
-		float yPos = pos.y;
-		yPos = Screen.height - yPos;
-		pos.y = yPos;
+		pos.y = Screen.height - pos.y;
 		SmoothPosition = Vector3.Slerp (SmoothPosition, pos, Time.deltaTime*Smooth);
 		
 		// Centres the texture horizontally on the point and places its bottom edge on it.

@@ -27,9 +27,7 @@ public partial class HealthbarEmpty : MonoBehaviour
 		Vector3 pos = Camera.main.WorldToScreenPoint(target.position+offset);
 		
 		
-		float yPos = pos.y;
-		yPos = Screen.height - yPos;
-		pos.y = yPos;
+		pos.y = Screen.height - pos.y;
 		
 		// A negative z means the point is behind the camera; drawing it would mirror the bar onto
 		// the screen.

@@ -33,9 +33,7 @@ public partial class HealthbarFull : MonoBehaviour
 		Vector3 pos = Camera.main.WorldToScreenPoint(target.position+offset);
 		
 		
-		float yPos = pos.y;
-		yPos = Screen.height - yPos;
-		pos.y = yPos;
+		pos.y = Screen.height - pos.y;
 		
 		if(pos.z < 0) return;
 		// Width is the value over ten, so 500 gives 50 pixels and matches the empty bar exactly;

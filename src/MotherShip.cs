@@ -74,7 +74,7 @@ public class MotherShip : MonoBehaviour {
 		Ship.name = "Enemy_Ship"+CurrentShipNum;
 		Ships.Add(Ship.transform);
 		
-		EnemyShip m_EnemyShip = Ship.GetComponent(typeof(EnemyShip)) as EnemyShip;
+		EnemyShip m_EnemyShip = Ship.GetComponent<EnemyShip>();
 		{
 			m_EnemyShip.Initialize(this,Ships, Targets);
 		}

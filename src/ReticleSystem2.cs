@@ -86,12 +86,9 @@ public class ReticleSystem2 : MonoBehaviour {
 						
 						Vector3 pos = enemy.transform.position;
 										tempScreenPosition =  MainCamera.WorldToScreenPoint(pos);
-										float a = tempScreenPosition.y;
 										// WorldToScreenPoint has y up from the bottom while GUI
 										// uses y down from the top, so y is flipped.
-										a = Screen.height - a;
-										
-										tempScreenPosition.y = a;
+										tempScreenPosition.y = Screen.height - tempScreenPosition.y;
 
 	
 								// Negative z means the enemy is behind the camera, so it is not

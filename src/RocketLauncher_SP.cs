@@ -27,13 +27,13 @@ public class RocketLauncher_SP : MonoBehaviour
 	public GameObject rSystem;
 	
 	void OnEnable() {
-		if((bool)rSystem){
+		if(rSystem){
 			rSystem.SetActiveRecursively(true);
 		}
     }
 	
     void OnDisable() {
-		if((bool)rSystem){
+		if(rSystem){
 			rSystem.SetActiveRecursively(false);
 		}
     }
