@@ -95,7 +95,7 @@ public class BombAimingSystem : MonoBehaviour {
 						info.GetComponent<GUIText>().text = string.Empty;
 						// Vector3.zero is returned by getBombTarget when nothing is under the
 						// sight, so callers cannot tell it from a real target at the world origin.
-						bombTarget = new Vector3(0f,0f,0f);
+						bombTarget = Vector3.zero;
 						Arrow.GetComponent<GUITexture> ().enabled = true;
 				}
 		}

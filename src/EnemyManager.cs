@@ -140,7 +140,7 @@ public class EnemyManager : MonoBehaviour {
             target.name = "EnemyTarget_" + i;
             // Scatters points within a sphere of radius fieldWidth around the manager, up to 150
             // units away by default.
-            target.transform.position = transform.position + new Vector3(0,0,0) + Random.insideUnitSphere * fieldWidth;
+            target.transform.position = transform.position + Random.insideUnitSphere * fieldWidth;
 			
             targets.Add(target);
             target.transform.parent = transform;
