@@ -44,7 +44,7 @@ public class movimiento_superficiesV3 : MonoBehaviour {
 	/// Runs once per frame, so deflection speed follows the frame rate. At 60 frames per second, a
 	/// full 20 degrees takes 20 frames, about a third of a second.
 	/// </summary>
-	public new void Update(){
+	public void Update(){
 		// Holding both keys of a pair moves the surface neither way. The counter check stops the
 		// surface at GradosMax even while the key stays down.
 		if(Input.GetKey("q") && !Input.GetKey("e")&& izquierda < GradosMax){
