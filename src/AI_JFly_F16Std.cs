@@ -75,15 +75,15 @@ public class AI_JFly_F16Std : MonoBehaviour
 						throw new System.Exception("wheel not connected to script!");
 				}
 				WheelData wheelData = new WheelData();
-				GameObject gameObject = new GameObject("WheelCollider");
-				gameObject.transform.parent = base.transform;
-				gameObject.transform.position = wheel.position;
-				WheelCollider wheelCollider = gameObject.AddComponent<WheelCollider>();
+				GameObject wheelObject = new GameObject("WheelCollider");
+				wheelObject.transform.parent = base.transform;
+				wheelObject.transform.position = wheel.position;
+				WheelCollider wheelCollider = wheelObject.AddComponent<WheelCollider>();
 				wheelCollider.motorTorque = 0f;
 				wheelData.transform = wheel;
-				wheelData.go = gameObject;
+				wheelData.go = wheelObject;
 				wheelData.col = wheelCollider;
-				wheelData.startPos = gameObject.transform.localPosition;
+				wheelData.startPos = wheelObject.transform.localPosition;
 				wheelData.maxSteer = maxSteer;
 				wheelData.brakeTorque = brakeTorque;
 				return wheelData;
@@ -235,7 +235,7 @@ public class AI_JFly_F16Std : MonoBehaviour
 					// Thrust falls linearly to zero at maxSpeed; for example at half of maxSpeed
 					// with power 50000 and throttle 1 it is 25000.
 					force.z += trottle * Mathf.Clamp(power * ((maxSpeed - vector.z) / maxSpeed), 0f, power);
-					Vector3 a = Vector3.Scale(vector, (!brk) ? tDrag : tDragBreak);
+					Vector3 drag = Vector3.Scale(vector, (!brk) ? tDrag : tDragBreak);
 
 					GetComponent<Rigidbody>().AddForceAtPosition(gravity, GetComponent<Rigidbody>().worldCenterOfMass + transform.up * -0.05f);
 					
@@ -247,8 +247,8 @@ public class AI_JFly_F16Std : MonoBehaviour
 					GetComponent<Rigidbody>().AddForceAtPosition(transform.rotation * new Vector3(0f, vector.z * vector.z * Lift2(pitch, roll, brk), 0f), GetComponent<Rigidbody>().worldCenterOfMass + transform.up * 0f + transform.forward * -2.5f);
 					// Drag acts twice: half of it at the centre of mass and the whole of it one unit
 					// behind, which turns the nose into the airflow like a tail fin.
-					GetComponent<Rigidbody>().AddRelativeForce(-a / 2f);
-					GetComponent<Rigidbody>().AddForceAtPosition(transform.rotation * -a, GetComponent<Rigidbody>().worldCenterOfMass + transform.forward * -1f);
+					GetComponent<Rigidbody>().AddRelativeForce(-drag / 2f);
+					GetComponent<Rigidbody>().AddForceAtPosition(transform.rotation * -drag, GetComponent<Rigidbody>().worldCenterOfMass + transform.forward * -1f);
 					GetComponent<Rigidbody>().AddRelativeForce(force);
 					// Metres per second times 3.6 gives kilometres per hour.
 					vel = vector.magnitude * 3.6f;

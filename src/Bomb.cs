@@ -9,7 +9,7 @@ public class Bomb : MonoBehaviour
 	public GameObject AfterExplosion;
 	public string UpgradeString;
 
-	private float Max_Radius;
+	private float Base_Radius;
 	
 	void Start () 
 	{
@@ -26,14 +26,14 @@ public class Bomb : MonoBehaviour
 
 		// The inspector radius is kept as the base. Each upgrade level adds one unit, so base 1 at
 		// level 2 gives 3.
-		Max_Radius = m_Radius;
+		Base_Radius = m_Radius;
 		Refresh();
 	}
 	
 	void Refresh()
 	{
 		int Lvl = PlayerPrefs.GetInt(UpgradeString);
-		m_Radius = Max_Radius + Lvl;
+		m_Radius = Base_Radius + Lvl;
 	}
 	
 	void ExplosionDamage()

@@ -5,12 +5,12 @@ public class Car : MonoBehaviour {
 	public float Velocity = 1.0f;
 	public float VelRate = 0.1f;
 	
-	float MaxVelocity;
+	float BaseVelocity;
 	public string UpgradeString;
 	
 	void  Start()
 	{
-		MaxVelocity = Velocity;
+		BaseVelocity = Velocity;
 		Refresh();
 	}
 	
@@ -18,7 +18,7 @@ public class Car : MonoBehaviour {
 	{
 		int Lvl = PlayerPrefs.GetInt(UpgradeString);
 		// With Velocity 1, VelRate 0.1 and level 3, the speed is 1.3.
-		Velocity = MaxVelocity + Lvl * VelRate;
+		Velocity = BaseVelocity + Lvl * VelRate;
 	}
 	
 	void  Update()

@@ -6,7 +6,7 @@ public class DropDown : MonoBehaviour
 	public GameObject Pause_Button;
 	public GameManager m_GameManager;
 	
-	bool val = false;
+	bool isOpen = false;
 	
 	void Start () 
 	{
@@ -14,25 +14,25 @@ public class DropDown : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// val tracks the menu state. While playing, a click with val false sends Init. While paused, a
-	/// click with val true sends Continue. Each such click flips val.
+	/// isOpen tracks the menu state. While playing, a click with isOpen false sends Init. While
+	/// paused, a click with isOpen true sends Continue. Each such click flips isOpen.
 	/// </summary>
 	public void  Click()
 	{
 		if(Pause_Button && m_GameManager.isPlaying == true)
 		{
-			if(val == false)
+			if(isOpen == false)
 				Pause_Button.SendMessage("Init");
 		
-			val = true == val ? false : true;
+			isOpen = true == isOpen ? false : true;
 		}
 		
 		else if(Pause_Button && m_GameManager.isPlaying == false)
 		{
-			if(val == true)
+			if(isOpen == true)
 				Pause_Button.SendMessage("Continue");
 		
-			val = true == val ? false : true;
+			isOpen = true == isOpen ? false : true;
 		}
 	}
 }

@@ -18,7 +18,7 @@ public class Enemy : MonoBehaviour {
 	public GameObject Weapon;
 	
 	/* For analysing enemy targeting */
-	private Vector3 targetRotation = Vector3.zero;
+	private Vector3 targetDirection = Vector3.zero;
 	private float enemyAngle = 0;
 	public float targetPlayerAngle = 30;
 	public float firingAngle = 10;
@@ -59,8 +59,8 @@ public class Enemy : MonoBehaviour {
 		if(!playerTransform) return;
 		
 		// Analyse for AI target distance and orientation
-		targetRotation = playerTransform.position - transform.position;
-		enemyAngle = Vector3.Angle(transform.forward, targetRotation);
+		targetDirection = playerTransform.position - transform.position;
+		enemyAngle = Vector3.Angle(transform.forward, targetDirection);
 		
 		if(enemyAngle <= targetPlayerAngle)
 		{

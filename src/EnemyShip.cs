@@ -224,15 +224,15 @@ public class EnemyShip : MonoBehaviour
 
 		// The ship finds itself in the list by position; another ship at the exact same position
 		// is skipped as well.
-		foreach (Transform thisCar in Ships)
+		foreach (Transform ship in Ships)
 		{
-			if (thisCar.transform.position != transform.position)
+			if (ship.transform.position != transform.position)
 			{
-				if ((thisCar.transform.position - transform.position).magnitude < MinDistanceToShips)
+				if ((ship.transform.position - transform.position).magnitude < MinDistanceToShips)
 				{
 					// The push falls with distance: a ship 10 units away pushes nine times harder
 					// than one 90 units away.
-					Vector3 offset = thisCar.transform.position - transform.position;
+					Vector3 offset = ship.transform.position - transform.position;
 					_avoid -= offset / offset.sqrMagnitude;
 				}
 			}

@@ -37,8 +37,8 @@ public class FlightArcadeControl : MonoBehaviour
 
     //-- FAKE PHYSICS
     public bool isControllerEnabled = true;
-    private float RotaionZValue;
-    private float RotaionXValue;
+    private float RotationZValue;
+    private float RotationXValue;
 
 
 
@@ -150,19 +150,19 @@ public class FlightArcadeControl : MonoBehaviour
         yaw = 0;
 
 
-        RotaionZValue = transform.localEulerAngles.z;
+        RotationZValue = transform.localEulerAngles.z;
 
-        RotaionXValue = transform.localEulerAngles.x;
+        RotationXValue = transform.localEulerAngles.x;
         // Euler z comes in 0 to 360; values above 180 are turned into negative angles so the roll
         // limits can compare against both sides.
-        if (RotaionZValue > 180)
-            RotaionZValue -= 360;
-        if (RotaionZValue < -180)
-            RotaionZValue += 180;
+        if (RotationZValue > 180)
+            RotationZValue -= 360;
+        if (RotationZValue < -180)
+            RotationZValue += 180;
 
         // Pitch above 90 becomes negative, so a nose-up of 350 reads as -10.
-        if (RotaionXValue > 90)
-            RotaionXValue -= 360;
+        if (RotationXValue > 90)
+            RotationXValue -= 360;
 
         if (Stoplane)
             return;
@@ -173,14 +173,14 @@ public class FlightArcadeControl : MonoBehaviour
 
         // Each direction of pitch is applied only while the current angle is inside LimitPitch on
         // that side, so the aircraft can always turn back toward level.
-        if (RotaionXValue > -LimitPitch)
+        if (RotationXValue > -LimitPitch)
         {
             if (pitch > 0)
                 transform.Rotate(Vector3.right * Time.fixedDeltaTime * (pitch * sensElev));
         }
 
 
-        if (RotaionXValue < LimitPitch)
+        if (RotationXValue < LimitPitch)
         {
             if (pitch < 0)
                 transform.Rotate(Vector3.right * Time.fixedDeltaTime * (pitch * sensElev));
@@ -189,13 +189,13 @@ public class FlightArcadeControl : MonoBehaviour
 
 
 
-        if (RotaionZValue < LimitRoll)
+        if (RotationZValue < LimitRoll)
         {
             if (roll < 0)
                 transform.Rotate(Vector3.forward * Time.fixedDeltaTime * -(sensAler * roll));
         }
 
-        if (RotaionZValue > -LimitRoll)
+        if (RotationZValue > -LimitRoll)
         {
             if (roll > 0)
                 transform.Rotate(Vector3.forward * Time.fixedDeltaTime * -(sensAler * roll));
@@ -206,7 +206,7 @@ public class FlightArcadeControl : MonoBehaviour
 
         // The bank itself turns the heading: banking 30 degrees right makes the aircraft turn 30
         // degrees per second in the other sense around world up.
-        transform.Rotate(Vector3.up * Time.fixedDeltaTime * -RotaionZValue, Space.World);
+        transform.Rotate(Vector3.up * Time.fixedDeltaTime * -RotationZValue, Space.World);
 
 
 

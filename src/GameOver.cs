@@ -32,9 +32,9 @@ public class GameOver : MonoBehaviour
 
         DestroyMe[] array = FindObjectsOfType(typeof(DestroyMe)) as DestroyMe[];
 
-        foreach (DestroyMe aux in array)
+        foreach (DestroyMe destroyMe in array)
         {
-            Destroy(aux.gameObject);
+            Destroy(destroyMe.gameObject);
         }
 
         Invoke("Kill", TimeOut);

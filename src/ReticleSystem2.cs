@@ -13,7 +13,7 @@ public class ReticleSystem2 : MonoBehaviour {
 		public Vector2 LockedWindowMinLimit;
 		public Vector2 LockedWindowMaxLimit;
 		public float LockingTime = 0.2f;
-		private Vector3 Do = Vector3.zero;
+		private Vector3 LockOffset = Vector3.zero;
 		public Vector3 offset = Vector3.up;
 
 		private Vector3 LockedPos = Vector3.zero;
@@ -109,12 +109,12 @@ public class ReticleSystem2 : MonoBehaviour {
 
 												temporalTexture = PreLocker;
 												
-												// The locking reticle starts at screen centre; Do is
-												// the offset from the enemy that then shrinks to
-												// zero.
+												// The locking reticle starts at screen centre;
+												// LockOffset is the offset from the enemy that then
+												// shrinks to zero.
 												if(!isLocking){
 															LockedPos = WindowsCenter;
-															Do = LockedPos - tempScreenPosition;
+															LockOffset = LockedPos - tempScreenPosition;
 
 												}	
 												
@@ -123,10 +123,10 @@ public class ReticleSystem2 : MonoBehaviour {
 														// SmoothDamp with LockingTime 0.2 closes most of the
 														// gap in about that many seconds; under 5 pixels the
 														// lock completes.
-														Do = Vector3.SmoothDamp(Do, Vector3.zero, ref velocity, LockingTime);
-														LockedPos = tempScreenPosition + Do;
+														LockOffset = Vector3.SmoothDamp(LockOffset, Vector3.zero, ref velocity, LockingTime);
+														LockedPos = tempScreenPosition + LockOffset;
 													
-														if(Do.magnitude < 5f){
+														if(LockOffset.magnitude < 5f){
 																Locked();
 														}
 

@@ -20,7 +20,7 @@ public class Rocket_SP : MonoBehaviour {
 	private bool Started = false;
 	
 	private float dVel;
-	private float SmoothRotatioSlerp = 0;
+	private float SmoothRotationSlerp = 0;
 	// Use this for initialization
 	void Start () {
 		// The rocket flies on its launch velocity until VelMultiplierTime, then its speed is
@@ -82,9 +82,9 @@ public class Rocket_SP : MonoBehaviour {
 		{
 			Vector3 targetDir = target.position - transform.position;
 			// Turn rate eases from 0 toward RotationSlerp, so homing starts gently.
-			SmoothRotatioSlerp = Mathf.SmoothDamp(SmoothRotatioSlerp, RotationSlerp,ref dVel, VelMultiplierTime);
+			SmoothRotationSlerp = Mathf.SmoothDamp(SmoothRotationSlerp, RotationSlerp,ref dVel, VelMultiplierTime);
 			
-			transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.LookRotation(targetDir), SmoothRotatioSlerp  * Time.deltaTime);       
+			transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.LookRotation(targetDir), SmoothRotationSlerp  * Time.deltaTime);       
 			
 			Vector3 forceToAdd = transform.forward * Velocity;
 			// Velocity is set directly every frame, so physics forces do not affect a homing

@@ -22,14 +22,14 @@ public class Uav_01: MonoBehaviour {
 		public float frontSensorsAngle = 30f;
 		public float sidewaySensorLength = 5f;
 	
-		private float SmoothRotatioSlerp;
+		private float SmoothRotationSlerp;
 		private float dVel;
 		public float avoidSpeed = 10f;
 		public float Velocity = 300;
 		public float MaxVelocity = 300f;
 		public float distFromPath = 20f;
 		public float AttackDistance = 40f;
-		private int flag;
+		private int obstacleHits;
 
 		
 
@@ -85,11 +85,11 @@ public class Uav_01: MonoBehaviour {
 
 		/// <summary>
 		/// Casts up to six rays from a point ahead of the nose; every hit on anything not tagged
-		/// Terrain raises flag, and avoidSens sums a signed push where positive comes from hits on
-		/// the left and negative from hits on the right.
+		/// Terrain raises obstacleHits, and avoidSens sums a signed push where positive comes from
+		/// hits on the left and negative from hits on the right.
 		/// </summary>
 		void Sensors() {
-				flag = 0;
+				obstacleHits = 0;
 				float avoidSens = 0f;
 
 				Vector3 lFDirection = Quaternion.AngleAxis (frontSensorsAngle, transform.up) * transform.forward;
@@ -106,7 +106,7 @@ public class Uav_01: MonoBehaviour {
 				if (Physics.Raycast (Pos, transform.forward, out hit, sensorLength)) {
 						if(hit.transform.tag != "Terrain")
 						{	
-								flag += 1;
+								obstacleHits += 1;
 								Debug.DrawLine (Pos, hit.point, Color.red);
 						}
 				} else {
@@ -121,7 +121,7 @@ public class Uav_01: MonoBehaviour {
 				if (Physics.Raycast (Pos, transform.forward, out hit, sensorLength)) {
 						if(hit.transform.tag != "Terrain")
 						{
-								flag += 1;
+								obstacleHits += 1;
 								avoidSens -= 1f;
 								Debug.DrawLine (Pos, hit.point, Color.white);
 						}
@@ -129,7 +129,7 @@ public class Uav_01: MonoBehaviour {
 						if(hit.transform.tag != "Terrain")
 						{
 								avoidSens -= 0.5f;
-								flag += 1;
+								obstacleHits += 1;
 								Debug.DrawLine (Pos, hit.point, Color.white);
 						}
 						}
@@ -141,14 +141,14 @@ public class Uav_01: MonoBehaviour {
 				if (Physics.Raycast (Pos, transform.forward, out hit, sensorLength)) {
 						if(hit.transform.tag != "Terrain")
 						{
-								flag += 1;
+								obstacleHits += 1;
 								avoidSens += 1f;
 								Debug.DrawLine (Pos, hit.point, Color.white);
 						} 
 				} else if (Physics.Raycast (Pos, rFDirection, out hit, sensorLength)) {
 						if(hit.transform.tag != "Terrain")
 						{
-								flag += 1;
+								obstacleHits += 1;
 								avoidSens += 0.5f;
 								Debug.DrawLine (Pos, hit.point, Color.white);
 						} 
@@ -159,7 +159,7 @@ public class Uav_01: MonoBehaviour {
 				if (Physics.Raycast (Pos, transform.right, out hit, sidewaySensorLength)) {
 						if(hit.transform.tag != "Terrain")
 						{
-								flag += 1;
+								obstacleHits += 1;
 								avoidSens -= 0.5f;
 								Debug.DrawLine (Pos, hit.point, Color.white);
 						} 
@@ -170,7 +170,7 @@ public class Uav_01: MonoBehaviour {
 				if (Physics.Raycast (Pos, -transform.right, out hit, sidewaySensorLength)) {
 						if(hit.transform.tag != "Terrain")
 						{
-								flag += 1;
+								obstacleHits += 1;
 								avoidSens += 0.5f;
 								Debug.DrawLine (Pos, hit.point, Color.white);
 						} 
@@ -200,7 +200,7 @@ public class Uav_01: MonoBehaviour {
 
 				// Steering is only changed when something non-terrain was hit; otherwise
 				// AvoidanceOffset keeps the zero set at the start of Update.
-				if (flag != 0) {	
+				if (obstacleHits != 0) {	
 						AvoidSteer (avoidSens);
 				}
 			
@@ -280,12 +280,12 @@ public class Uav_01: MonoBehaviour {
 
 
 				Sensors ();
-				Vector3 rotation = targets[currentPathObj].position - transform.position;
+				Vector3 targetDir = targets[currentPathObj].position - transform.position;
 				// Ramps the turn rate up towards RotationSlerp over about one second after spawn,
 				// so the first turn is gentle.
-				SmoothRotatioSlerp = Mathf.SmoothDamp (SmoothRotatioSlerp, RotationSlerp, ref dVel, 1);
+				SmoothRotationSlerp = Mathf.SmoothDamp (SmoothRotationSlerp, RotationSlerp, ref dVel, 1);
 			 
-				Quaternion toRotation = Quaternion.Slerp(transform.rotation, Quaternion.LookRotation(rotation), SmoothRotatioSlerp * Time.deltaTime);
+				Quaternion toRotation = Quaternion.Slerp(transform.rotation, Quaternion.LookRotation(targetDir), SmoothRotationSlerp * Time.deltaTime);
 				transform.rotation = toRotation;
 
 				Vector3 vVel = transform.forward * Velocity;
